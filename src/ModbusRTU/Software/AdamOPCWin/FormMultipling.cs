@@ -1,0 +1,1852 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using Advantech.CompOPC;
+using Advantech.CompOPC.DataSetOPC;
+
+namespace AdamOPC
+{
+    public partial class FormMultipling : Form
+    {
+        private Advantech.CompOPC.CompMDB m_compMDB;
+        private DataMultiply m_DataMultiply;
+        private int m_cntProcessIdx;
+        private int m_cntTreeNodeNum;
+        private int m_cntAdd;
+
+        public FormMultipling(ref Advantech.CompOPC.CompMDB i_compMDB, ref TreeView i_treeView, ref ToolStripStatusLabel i_StatusLabelInfo, ref DataMultiply i_DataMultiply)
+        {
+            InitializeComponent();
+
+            m_compMDB = i_compMDB;
+            treeView = i_treeView;
+            StatusLabelInfo = i_StatusLabelInfo;
+            m_DataMultiply = i_DataMultiply;
+
+            m_cntProcessIdx = 0;
+            m_cntTreeNodeNum = CountAllTreeViewNodeChildNum(treeView.SelectedNode) + 1;
+
+            pgBar.Minimum = 0;
+            pgBar.Maximum = m_cntTreeNodeNum * i_DataMultiply.NumItems + 1;
+            m_cntAdd = 0;
+        }
+
+        private void FormMultipling_Load(object sender, EventArgs e)
+        {
+			timer1.Enabled = true;
+        }
+
+        private void FormMultipling_FormClosed(object sender, FormClosedEventArgs e)
+        {
+		    timer1.Enabled = false;
+        }
+
+        private int CountAllTreeViewNodeChildNum(TreeNode tNode)
+        {
+            int cntNum = 0;
+
+            for (int tCnt = 0; tCnt < tNode.Nodes.Count; tCnt++)
+            {
+                if (tNode.Nodes[tCnt].Nodes.Count > 0)
+                    cntNum += CountAllTreeViewNodeChildNum(tNode.Nodes[tCnt]);
+
+                cntNum++;
+            }
+
+            return cntNum;
+        }
+
+        public void IncreaseBar(int i_iValue)
+        {
+            if (i_iValue > pgBar.Maximum)
+                pgBar.Value = pgBar.Maximum;
+            else
+                pgBar.Value = i_iValue;
+            pgBar.Update();
+        }
+
+        public void SetBarFinish()
+        {
+            pgBar.Value = pgBar.Maximum;
+            pgBar.Update();
+        }
+
+        public void pgBar_ThreadUpdate(object sender, EventArgs e)
+        {
+            IncreaseBar(m_cntProcessIdx);
+        }
+
+        public void pgBarFinish_ThreadUpdate(object sender, EventArgs e)
+        {
+            SetBarFinish();
+        }
+
+        private bool Copy_Ports(string i_strName, TreeNode i_tBaseNose, int i_iSourceID)
+        {
+            System.Threading.Thread.Sleep(1);
+
+            m_cntProcessIdx++;
+            pgBar.Invoke(new EventHandler(pgBar_ThreadUpdate));
+
+            string strTableName = "Ports";
+            PortsDataTable dt = m_compMDB.dataSet.Ports;
+            DataRow[] rows = m_compMDB.dataSet.Ports.Select("ID = '" + i_iSourceID.ToString() + "'");
+                
+            if (rows.Length != 1)
+                return false;
+
+            PortsRow dr = dt.NewPortsRow();
+
+            dr.BeginEdit();
+
+            for (int iCol = 0; iCol < dr.ItemArray.Length; iCol++)
+            {
+			    dr[iCol] = rows[0][iCol];
+            }
+
+            dr.ID = m_compMDB.GetSequenceNum(strTableName);
+            m_compMDB.AddSequenceNum(strTableName);
+
+            dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
+            m_compMDB.AddSequenceNum("$" + strTableName);
+            m_compMDB.UpdateData_IDSequences();
+
+            dr.Name = i_strName;
+
+            dr.EndEdit();
+
+            dt.AddPortsRow(dr);
+
+            if (m_compMDB.UpdateData_Ports() == true)
+            {
+                // For porting
+                treeView.BeginUpdate();
+                TreeNode tTipNode = new TreeNode(dr.Name);
+                tTipNode.Tag = dr.ID;
+                tTipNode.ImageIndex = 1;
+                tTipNode.SelectedImageIndex = 1;
+                i_tBaseNose.Nodes.Add(tTipNode);
+                treeView.EndUpdate();
+            }
+            else
+            {
+                string err = "Failed to add new " + strTableName + ".";
+                string err_caption = "Error";
+
+                MessageBox.Show(err, err_caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
+            if (m_DataMultiply.bSubTree == true)
+            {
+                DataRow[] rows2 = m_compMDB.dataSet.Devices.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                
+                for (int iCol = 0; iCol < rows2.Length; iCol++)
+                {
+                    DevicesRow dr2 = (DevicesRow)rows2[iCol];
+                    if (Copy_Devices(dr2.Name, i_tBaseNose.LastNode, dr2.ID) == false)
+                        return false;
+                }
+            }
+
+            return true;
+        }
+
+        private bool Copy_Devices(string i_strName, TreeNode i_tBaseNose, int i_iSourceID)
+        {
+            System.Threading.Thread.Sleep(1);
+
+            m_cntProcessIdx++;
+            pgBar.Invoke(new EventHandler(pgBar_ThreadUpdate));
+
+            string strTableName = "Devices";
+            DevicesDataTable dt = m_compMDB.dataSet.Devices;
+            DataRow[] rows = m_compMDB.dataSet.Devices.Select("ID = '" + i_iSourceID.ToString() + "'");
+                
+            if (rows.Length != 1)
+                return false;
+
+            DevicesRow dr = dt.NewDevicesRow();
+
+            dr.BeginEdit();
+
+            for (int iCol = 0; iCol < dr.ItemArray.Length; iCol++)
+            {
+			    dr[iCol] = rows[0][iCol];
+            }
+
+            dr.ID = m_compMDB.GetSequenceNum(strTableName);
+            dr.ParentID = (int)i_tBaseNose.Tag;
+            m_compMDB.AddSequenceNum(strTableName);
+
+            dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
+            m_compMDB.AddSequenceNum("$" + strTableName);
+            m_compMDB.UpdateData_IDSequences();
+
+            dr.Name = i_strName;
+
+            dr.EndEdit();
+
+            dt.AddDevicesRow(dr);
+
+            if (m_compMDB.UpdateData_Devices() == true)
+            {
+                // For porting
+                treeView.BeginUpdate();
+                TreeNode tTipNode = new TreeNode(dr.Name);
+                tTipNode.Tag = dr.ID;
+                tTipNode.ImageIndex = 3;
+                tTipNode.SelectedImageIndex = 3;
+                i_tBaseNose.Nodes.Add(tTipNode);
+                treeView.EndUpdate();
+            }
+            else
+            {
+                string err = "Failed to add new " + strTableName + ".";
+                string err_caption = "Error";
+
+                MessageBox.Show(err, err_caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
+            if (m_DataMultiply.bSubTree == true)
+            {
+                // Folders
+                DataRow[] rows2 = m_compMDB.dataSet.Folders.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                
+                for (int iCol = 0; iCol < rows2.Length; iCol++)
+                {
+                    FoldersRow dr2 = (FoldersRow)rows2[iCol];
+                    if (dr2.IsRecursiveParentIDNull() == true)
+                    {
+                        if (Copy_Folders(dr2.Name, i_tBaseNose.LastNode, dr2.ID, i_iSourceID) == false)
+                            return false;
+                    }
+                }
+
+                DataRow[] rows3 = m_compMDB.dataSet.DataItemsRoot.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                
+                for (int iCol = 0; iCol < rows3.Length; iCol++)
+                {
+                    DataItemsRootRow dr3 = (DataItemsRootRow)rows3[iCol];
+                    if (Copy_DataItemsRoot(dr3.Name, i_tBaseNose.LastNode, dr3.ID, dr3.StartingAddress) == false)
+                        return false;
+                }
+            }
+
+            return true;
+        }
+
+        private bool Copy_Folders(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_SourceDeviceParentID)
+        {
+            System.Threading.Thread.Sleep(1);
+
+            m_cntProcessIdx++;
+            pgBar.Invoke(new EventHandler(pgBar_ThreadUpdate));
+
+            string strTableName = "Folders";
+            FoldersDataTable dt = m_compMDB.dataSet.Folders;
+            DataRow[] rows = m_compMDB.dataSet.Folders.Select("ID = '" + i_iSourceID.ToString() + "'");
+                
+            if (rows.Length != 1)
+                return false;
+
+            FoldersRow dr = dt.NewFoldersRow();
+
+            dr.BeginEdit();
+
+            for (int iCol = 0; iCol < dr.ItemArray.Length; iCol++)
+            {
+			    dr[iCol] = rows[0][iCol];
+            }
+
+            dr.ID = m_compMDB.GetSequenceNum(strTableName);
+            dr.ParentID = FindFoldersParentDeviceID(i_tBaseNose);
+            m_compMDB.AddSequenceNum(strTableName);
+
+            dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
+            m_compMDB.AddSequenceNum("$" + strTableName);
+            m_compMDB.UpdateData_IDSequences();
+
+            dr.Name = i_strName;
+
+            dr.EndEdit();
+
+            dt.AddFoldersRow(dr);
+
+            int cntInsert = i_tBaseNose.Nodes.Count;
+
+            if (m_compMDB.UpdateData_Folders() == true)
+            {
+                // For porting
+                treeView.BeginUpdate();
+                TreeNode tTipNode = new TreeNode(dr.Name);
+                tTipNode.Tag = dr.ID;
+                tTipNode.ImageIndex = 4;
+                tTipNode.SelectedImageIndex = 5;
+
+                for (int iCol = 0; iCol < i_tBaseNose.Nodes.Count; iCol++)
+                {
+                    if (tTipNode.ImageIndex != i_tBaseNose.Nodes[iCol].ImageIndex)
+                    {
+                        cntInsert = iCol;
+                        break;
+                    }
+                }
+                
+                i_tBaseNose.Nodes.Insert(cntInsert, tTipNode);
+
+                treeView.EndUpdate();
+            }
+            else
+            {
+                string err = "Failed to add new " + strTableName + ".";
+                string err_caption = "Error";
+
+                MessageBox.Show(err, err_caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
+            if (m_DataMultiply.bSubTree == true)
+            {
+                // Folders
+                // Port, Devices trace through RecursiveParentID
+                DataRow[] rows2 = m_compMDB.dataSet.Folders.Select("ParentID = '" + i_SourceDeviceParentID.ToString() + "'");
+                
+                for (int iCol = 0; iCol < rows2.Length; iCol++)
+                {
+                    FoldersRow dr2 = (FoldersRow)rows2[iCol];
+                    if (dr2.IsRecursiveParentIDNull() == false)
+                    {
+                        if (dr2.RecursiveParentID == i_iSourceID)
+                        {
+                            if (Copy_Folders_Recursive(dr2.Name, i_tBaseNose.Nodes[cntInsert], dr2.ID, i_SourceDeviceParentID, dr.ParentID) == false)
+                                return false;
+                        }
+                    }
+                }
+
+                DataRow[] rows3 = m_compMDB.dataSet.DataItems.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                
+                for (int iCol = 0; iCol < rows3.Length; iCol++)
+                {
+                    DataItemsRow dr3 = (DataItemsRow)rows3[iCol];
+                    if (Copy_DataItems(dr3.Name, i_tBaseNose.Nodes[cntInsert], dr3.ID, dr3.StartingAddress) == false)
+                        return false;
+                }
+            }
+
+            return true;
+        }
+
+        private int FindFoldersParentDeviceID(TreeNode tNode)
+        {
+            if (tNode.ImageIndex == 3)
+            {
+                return (int)tNode.Tag;
+            }
+
+            return FindFoldersParentDeviceID(tNode.Parent);
+        }
+
+        private bool Copy_Folders_Recursive(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_SourceDeviceParentID, int i_TargetDeviceParentID)
+        {
+            System.Threading.Thread.Sleep(1);
+
+            m_cntProcessIdx++;
+            pgBar.Invoke(new EventHandler(pgBar_ThreadUpdate));
+
+            string strTableName = "Folders";
+            FoldersDataTable dt = m_compMDB.dataSet.Folders;
+            DataRow[] rows = m_compMDB.dataSet.Folders.Select("ID = '" + i_iSourceID.ToString() + "'");
+                
+            if (rows.Length != 1)
+                return false;
+
+            FoldersRow dr = dt.NewFoldersRow();
+
+            dr.BeginEdit();
+
+            for (int iCol = 0; iCol < dr.ItemArray.Length; iCol++)
+            {
+			    dr[iCol] = rows[0][iCol];
+            }
+
+            dr.ID = m_compMDB.GetSequenceNum(strTableName);
+            dr.ParentID = i_TargetDeviceParentID;
+            dr.RecursiveParentID = (int)i_tBaseNose.Tag;
+            m_compMDB.AddSequenceNum(strTableName);
+
+            dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
+            m_compMDB.AddSequenceNum("$" + strTableName);
+            m_compMDB.UpdateData_IDSequences();
+
+            dr.Name = i_strName;
+
+            dr.EndEdit();
+
+            dt.AddFoldersRow(dr);
+
+            if (m_compMDB.UpdateData_Folders() == true)
+            {
+                // For porting
+                treeView.BeginUpdate();
+                TreeNode tTipNode = new TreeNode(dr.Name);
+                tTipNode.Tag = dr.ID;
+                tTipNode.ImageIndex = 4;
+                tTipNode.SelectedImageIndex = 5;
+                i_tBaseNose.Nodes.Add(tTipNode);
+                treeView.EndUpdate();
+            }
+            else
+            {
+                string err = "Failed to add new " + strTableName + ".";
+                string err_caption = "Error";
+
+                MessageBox.Show(err, err_caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
+            if (m_DataMultiply.bSubTree == true)
+            {
+                // Folders
+                DataRow[] rows2 = m_compMDB.dataSet.Folders.Select("ParentID = '" + i_SourceDeviceParentID.ToString() + "'");
+                
+                for (int iCol = 0; iCol < rows2.Length; iCol++)
+                {
+                    FoldersRow dr2 = (FoldersRow)rows2[iCol];
+                    if (dr2.IsRecursiveParentIDNull() == false)
+                    {
+                        if (dr2.RecursiveParentID == i_iSourceID)
+                        {
+                            if (Copy_Folders_Recursive(dr2.Name, i_tBaseNose.LastNode, dr2.ID, i_SourceDeviceParentID, i_TargetDeviceParentID) == false)
+                                return false;
+                        }
+                    }
+                }
+
+                DataRow[] rows3 = m_compMDB.dataSet.DataItems.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                
+                for (int iCol = 0; iCol < rows3.Length; iCol++)
+                {
+                    DataItemsRow dr3 = (DataItemsRow)rows3[iCol];
+                    if (Copy_DataItems(dr3.Name, i_tBaseNose.LastNode, dr3.ID, dr3.StartingAddress) == false)
+                        return false;
+                }
+            }
+
+            return true;
+        }
+
+        private bool Copy_Conversions(string i_strName, TreeNode i_tBaseNose, int i_iSourceID)
+        {
+            System.Threading.Thread.Sleep(1);
+
+            m_cntProcessIdx++;
+            pgBar.Invoke(new EventHandler(pgBar_ThreadUpdate));
+
+            string strTableName = "Conversions";
+            ConversionsDataTable dt = m_compMDB.dataSet.Conversions;
+            DataRow[] rows = m_compMDB.dataSet.Conversions.Select("ID = '" + i_iSourceID.ToString() + "'");
+                
+            if (rows.Length != 1)
+                return false;
+
+            ConversionsRow dr = dt.NewConversionsRow();
+
+            dr.BeginEdit();
+
+            for (int iCol = 0; iCol < dr.ItemArray.Length; iCol++)
+            {
+			    dr[iCol] = rows[0][iCol];
+            }
+
+            dr.ID = m_compMDB.GetSequenceNum(strTableName);
+            m_compMDB.AddSequenceNum(strTableName);
+
+            dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
+            m_compMDB.AddSequenceNum("$" + strTableName);
+            m_compMDB.UpdateData_IDSequences();
+
+            dr.Name = i_strName;
+
+            dr.EndEdit();
+
+            dt.AddConversionsRow(dr);
+
+            if (m_compMDB.UpdateData_Conversions() == true)
+            {
+                // For porting
+                treeView.BeginUpdate();
+                TreeNode tTipNode = new TreeNode(dr.Name);
+                tTipNode.Tag = dr.ID;
+                tTipNode.ImageIndex = 11;
+                tTipNode.SelectedImageIndex = 11;
+                i_tBaseNose.Nodes.Add(tTipNode);
+                treeView.EndUpdate();
+            }
+            else
+            {
+                string err = "Failed to add new " + strTableName + ".";
+                string err_caption = "Error";
+
+                MessageBox.Show(err, err_caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
+            return true;
+        }
+
+        private bool Copy_SimulationSignals(string i_strName, TreeNode i_tBaseNose, int i_iSourceID)
+        {
+            System.Threading.Thread.Sleep(1);
+
+            m_cntProcessIdx++;
+            pgBar.Invoke(new EventHandler(pgBar_ThreadUpdate));
+
+            string strTableName = "SimulationSignals";
+            SimulationSignalsDataTable dt = m_compMDB.dataSet.SimulationSignals;
+            DataRow[] rows = m_compMDB.dataSet.SimulationSignals.Select("ID = '" + i_iSourceID.ToString() + "'");
+                
+            if (rows.Length != 1)
+                return false;
+
+            SimulationSignalsRow dr = dt.NewSimulationSignalsRow();
+
+            dr.BeginEdit();
+
+            for (int iCol = 0; iCol < dr.ItemArray.Length; iCol++)
+            {
+			    dr[iCol] = rows[0][iCol];
+            }
+
+            dr.ID = m_compMDB.GetSequenceNum(strTableName);
+            m_compMDB.AddSequenceNum(strTableName);
+
+            dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
+            m_compMDB.AddSequenceNum("$" + strTableName);
+            m_compMDB.UpdateData_IDSequences();
+
+            dr.Name = i_strName;
+
+            dr.EndEdit();
+
+            dt.AddSimulationSignalsRow(dr);
+
+            if (m_compMDB.UpdateData_SimulatoinSignals() == true)
+            {
+                // For porting
+                treeView.BeginUpdate();
+                TreeNode tTipNode = new TreeNode(dr.Name);
+                tTipNode.Tag = dr.ID;
+                tTipNode.ImageIndex = 13;
+                tTipNode.SelectedImageIndex = 13;
+                i_tBaseNose.Nodes.Add(tTipNode);
+                treeView.EndUpdate();
+            }
+            else
+            {
+                string err = "Failed to add new " + strTableName + ".";
+                string err_caption = "Error";
+
+                MessageBox.Show(err, err_caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
+            return true;
+        }
+
+        private bool Copy_Template1FoldersRoot(string i_strName, TreeNode i_tBaseNose, int i_iSourceID)
+        {
+            System.Threading.Thread.Sleep(1);
+
+            m_cntProcessIdx++;
+            pgBar.Invoke(new EventHandler(pgBar_ThreadUpdate));
+
+            string strTableName = "Template1FoldersRoot";
+            Template1FoldersRootDataTable dt = m_compMDB.dataSet.Template1FoldersRoot;
+            DataRow[] rows = m_compMDB.dataSet.Template1FoldersRoot.Select("ID = '" + i_iSourceID.ToString() + "'");
+                
+            if (rows.Length != 1)
+                return false;
+
+            Template1FoldersRootRow dr = dt.NewTemplate1FoldersRootRow();
+
+            dr.BeginEdit();
+
+            for (int iCol = 0; iCol < dr.ItemArray.Length; iCol++)
+            {
+			    dr[iCol] = rows[0][iCol];
+            }
+
+            dr.ID = m_compMDB.GetSequenceNum(strTableName);
+            m_compMDB.AddSequenceNum(strTableName);
+
+            dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
+            m_compMDB.AddSequenceNum("$" + strTableName);
+            m_compMDB.UpdateData_IDSequences();
+
+            dr.Name = i_strName;
+
+            dr.EndEdit();
+
+            dt.AddTemplate1FoldersRootRow(dr);
+
+            int cntInsert = i_tBaseNose.Nodes.Count;
+
+            if (m_compMDB.UpdateData_Template1FoldersRoot() == true)
+            {
+                // For porting
+                treeView.BeginUpdate();
+                TreeNode tTipNode = new TreeNode(dr.Name);
+                tTipNode.Tag = dr.ID;
+                tTipNode.ImageIndex = 15;
+                tTipNode.SelectedImageIndex = 15;
+
+                for (int iCol = 0; iCol < i_tBaseNose.Nodes.Count; iCol++)
+                {
+                    if (tTipNode.ImageIndex != i_tBaseNose.Nodes[iCol].ImageIndex)
+                    {
+                        cntInsert = iCol;
+                        break;
+                    }
+                }
+                
+                i_tBaseNose.Nodes.Insert(cntInsert, tTipNode);
+
+                treeView.EndUpdate();
+            }
+            else
+            {
+                string err = "Failed to add new " + strTableName + ".";
+                string err_caption = "Error";
+
+                MessageBox.Show(err, err_caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
+            if (m_DataMultiply.bSubTree == true)
+            {
+                // Folders
+                DataRow[] rows2 = m_compMDB.dataSet.Template1Folders.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                
+                for (int iCol = 0; iCol < rows2.Length; iCol++)
+                {
+                    Template1FoldersRow dr2 = (Template1FoldersRow)rows2[iCol];
+                    if (dr2.IsRecursiveParentIDNull() == true)
+                    {
+                        if (Copy_Template1Folders(dr2.Name, i_tBaseNose.Nodes[cntInsert], dr2.ID, i_iSourceID) == false)
+                            return false;
+                    }
+                }
+
+                DataRow[] rows3 = m_compMDB.dataSet.Template1DataItemsRoot.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                
+                for (int iCol = 0; iCol < rows3.Length; iCol++)
+                {
+                    Template1DataItemsRootRow dr3 = (Template1DataItemsRootRow)rows3[iCol];
+                    if (Copy_Template1DataItemsRoot(dr3.Name, i_tBaseNose.Nodes[cntInsert], dr3.ID, dr3.StartingAddress) == false)
+                        return false;
+                }
+            }
+
+            return true;
+        }
+ 
+        private bool Copy_Template2FoldersRoot(string i_strName, TreeNode i_tBaseNose, int i_iSourceID)
+        {
+            System.Threading.Thread.Sleep(1);
+
+            m_cntProcessIdx++;
+            pgBar.Invoke(new EventHandler(pgBar_ThreadUpdate));
+
+            string strTableName = "Template2FoldersRoot";
+            Template2FoldersRootDataTable dt = m_compMDB.dataSet.Template2FoldersRoot;
+            DataRow[] rows = m_compMDB.dataSet.Template2FoldersRoot.Select("ID = '" + i_iSourceID.ToString() + "'");
+                
+            if (rows.Length != 1)
+                return false;
+
+            Template2FoldersRootRow dr = dt.NewTemplate2FoldersRootRow();
+
+            dr.BeginEdit();
+
+            for (int iCol = 0; iCol < dr.ItemArray.Length; iCol++)
+            {
+			    dr[iCol] = rows[0][iCol];
+            }
+
+            dr.ID = m_compMDB.GetSequenceNum(strTableName);
+            m_compMDB.AddSequenceNum(strTableName);
+
+            dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
+            m_compMDB.AddSequenceNum("$" + strTableName);
+            m_compMDB.UpdateData_IDSequences();
+
+            dr.Name = i_strName;
+
+            dr.EndEdit();
+
+            dt.AddTemplate2FoldersRootRow(dr);
+
+            if (m_compMDB.UpdateData_Template2FoldersRoot() == true)
+            {
+                // For porting
+                treeView.BeginUpdate();
+                TreeNode tTipNode = new TreeNode(dr.Name);
+                tTipNode.Tag = dr.ID;
+                tTipNode.ImageIndex = 16;
+                tTipNode.SelectedImageIndex = 16;
+                i_tBaseNose.Nodes.Add(tTipNode);
+                treeView.EndUpdate();
+            }
+            else
+            {
+                string err = "Failed to add new " + strTableName + ".";
+                string err_caption = "Error";
+
+                MessageBox.Show(err, err_caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
+            if (m_DataMultiply.bSubTree == true)
+            {
+                // Folders
+                DataRow[] rows2 = m_compMDB.dataSet.Template2Folders.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                
+                for (int iCol = 0; iCol < rows2.Length; iCol++)
+                {
+                    Template2FoldersRow dr2 = (Template2FoldersRow)rows2[iCol];
+                    if (dr2.IsRecursiveParentIDNull() == true)
+                    {
+                        if (Copy_Template2Folders(dr2.Name, i_tBaseNose.LastNode, dr2.ID, i_iSourceID) == false)
+                            return false;
+                    }
+                }
+
+                DataRow[] rows3 = m_compMDB.dataSet.Template2DataItemsRoot.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                
+                for (int iCol = 0; iCol < rows3.Length; iCol++)
+                {
+                    Template2DataItemsRootRow dr3 = (Template2DataItemsRootRow)rows3[iCol];
+                    if (Copy_Template2DataItemsRoot(dr3.Name, i_tBaseNose.LastNode, dr3.ID, dr3.StartingAddressOffset) == false)
+                        return false;
+                }
+            }
+
+            return true;
+        }
+
+        private bool Copy_Template1Folders(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_SourceDeviceParentID)
+        {
+            System.Threading.Thread.Sleep(1);
+
+            m_cntProcessIdx++;
+            pgBar.Invoke(new EventHandler(pgBar_ThreadUpdate));
+
+            string strTableName = "Template1Folders";
+            Template1FoldersDataTable dt = m_compMDB.dataSet.Template1Folders;
+            DataRow[] rows = m_compMDB.dataSet.Template1Folders.Select("ID = '" + i_iSourceID.ToString() + "'");
+                
+            if (rows.Length != 1)
+                return false;
+
+            Template1FoldersRow dr = dt.NewTemplate1FoldersRow();
+
+            dr.BeginEdit();
+
+            for (int iCol = 0; iCol < dr.ItemArray.Length; iCol++)
+            {
+			    dr[iCol] = rows[0][iCol];
+            }
+
+            dr.ID = m_compMDB.GetSequenceNum(strTableName);
+            dr.ParentID = FindFoldersParentTemplate1RootID(i_tBaseNose);
+            m_compMDB.AddSequenceNum(strTableName);
+
+            dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
+            m_compMDB.AddSequenceNum("$" + strTableName);
+            m_compMDB.UpdateData_IDSequences();
+
+            dr.Name = i_strName;
+
+            dr.EndEdit();
+
+            dt.AddTemplate1FoldersRow(dr);
+
+            int cntInsert = i_tBaseNose.Nodes.Count;
+
+            if (m_compMDB.UpdateData_Template1Folders() == true)
+            {
+                // For porting
+                treeView.BeginUpdate();
+                TreeNode tTipNode = new TreeNode(dr.Name);
+                tTipNode.Tag = dr.ID;
+                tTipNode.ImageIndex = 17;
+                tTipNode.SelectedImageIndex = 18;
+
+                for (int iCol = 0; iCol < i_tBaseNose.Nodes.Count; iCol++)
+                {
+                    if (tTipNode.ImageIndex != i_tBaseNose.Nodes[iCol].ImageIndex)
+                    {
+                        cntInsert = iCol;
+                        break;
+                    }
+                }
+                
+                i_tBaseNose.Nodes.Insert(cntInsert, tTipNode);
+
+                treeView.EndUpdate();
+            }
+            else
+            {
+                string err = "Failed to add new " + strTableName + ".";
+                string err_caption = "Error";
+
+                MessageBox.Show(err, err_caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
+            if (m_DataMultiply.bSubTree == true)
+            {
+                // Folders
+                DataRow[] rows2 = m_compMDB.dataSet.Template1Folders.Select("ParentID = '" + i_SourceDeviceParentID.ToString() + "'");
+                
+                for (int iCol = 0; iCol < rows2.Length; iCol++)
+                {
+                    Template1FoldersRow dr2 = (Template1FoldersRow)rows2[iCol];
+                    if (dr2.IsRecursiveParentIDNull() == false)
+                    {
+                        if (dr2.RecursiveParentID == i_iSourceID)
+                        {
+                            if (Copy_Template1Folders_Recursive(dr2.Name, i_tBaseNose.Nodes[cntInsert], dr2.ID, i_SourceDeviceParentID, dr.ParentID) == false)
+                                return false;
+                        }
+                    }
+                }
+
+                DataRow[] rows3 = m_compMDB.dataSet.Template1DataItems.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                
+                for (int iCol = 0; iCol < rows3.Length; iCol++)
+                {
+                    Template1DataItemsRow dr3 = (Template1DataItemsRow)rows3[iCol];
+                    if (Copy_Template1DataItems(dr3.Name, i_tBaseNose.Nodes[cntInsert], dr3.ID, dr3.StartingAddress) == false)
+                        return false;
+                }
+            }
+
+            return true;
+        }
+
+        private int FindFoldersParentTemplate1RootID(TreeNode tNode)
+        {
+            if (tNode.ImageIndex == 15)
+            {
+                return (int)tNode.Tag;
+            }
+
+            return FindFoldersParentTemplate1RootID(tNode.Parent);
+        }
+
+        private bool Copy_Template1Folders_Recursive(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_SourceDeviceParentID, int i_TargetDeviceParentID)
+        {
+            System.Threading.Thread.Sleep(1);
+
+            m_cntProcessIdx++;
+            pgBar.Invoke(new EventHandler(pgBar_ThreadUpdate));
+
+            string strTableName = "Template1Folders";
+            Template1FoldersDataTable dt = m_compMDB.dataSet.Template1Folders;
+            DataRow[] rows = m_compMDB.dataSet.Template1Folders.Select("ID = '" + i_iSourceID.ToString() + "'");
+                
+            if (rows.Length != 1)
+                return false;
+
+            Template1FoldersRow dr = dt.NewTemplate1FoldersRow();
+
+            dr.BeginEdit();
+
+            for (int iCol = 0; iCol < dr.ItemArray.Length; iCol++)
+            {
+			    dr[iCol] = rows[0][iCol];
+            }
+
+            dr.ID = m_compMDB.GetSequenceNum(strTableName);
+            dr.ParentID = i_TargetDeviceParentID;
+            dr.RecursiveParentID = (int)i_tBaseNose.Tag;
+            m_compMDB.AddSequenceNum(strTableName);
+
+            dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
+            m_compMDB.AddSequenceNum("$" + strTableName);
+            m_compMDB.UpdateData_IDSequences();
+
+            dr.Name = i_strName;
+
+            dr.EndEdit();
+
+            dt.AddTemplate1FoldersRow(dr);
+
+            if (m_compMDB.UpdateData_Template1Folders() == true)
+            {
+                // For porting
+                treeView.BeginUpdate();
+                TreeNode tTipNode = new TreeNode(dr.Name);
+                tTipNode.Tag = dr.ID;
+                tTipNode.ImageIndex = 17;
+                tTipNode.SelectedImageIndex = 18;
+                i_tBaseNose.Nodes.Add(tTipNode);
+                treeView.EndUpdate();
+            }
+            else
+            {
+                string err = "Failed to add new " + strTableName + ".";
+                string err_caption = "Error";
+
+                MessageBox.Show(err, err_caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
+            if (m_DataMultiply.bSubTree == true)
+            {
+                // Folders
+                DataRow[] rows2 = m_compMDB.dataSet.Template1Folders.Select("ParentID = '" + i_SourceDeviceParentID.ToString() + "'");
+                
+                for (int iCol = 0; iCol < rows2.Length; iCol++)
+                {
+                    Template1FoldersRow dr2 = (Template1FoldersRow)rows2[iCol];
+                    if (dr2.IsRecursiveParentIDNull() == false)
+                    {
+                        if (dr2.RecursiveParentID == i_iSourceID)
+                        {
+                            if (Copy_Template1Folders_Recursive(dr2.Name, i_tBaseNose.LastNode, dr2.ID, i_SourceDeviceParentID, i_TargetDeviceParentID) == false)
+                                return false;
+                        }
+                    }
+                }
+
+                DataRow[] rows3 = m_compMDB.dataSet.Template1DataItems.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                
+                for (int iCol = 0; iCol < rows3.Length; iCol++)
+                {
+                    Template1DataItemsRow dr3 = (Template1DataItemsRow)rows3[iCol];
+                    if (Copy_Template1DataItems(dr3.Name, i_tBaseNose.LastNode, dr3.ID, dr3.StartingAddress) == false)
+                        return false;
+                }
+            }
+
+            return true;
+        }
+
+        private bool Copy_Template2Folders(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_SourceDeviceParentID)
+        {
+            System.Threading.Thread.Sleep(1);
+
+            m_cntProcessIdx++;
+            pgBar.Invoke(new EventHandler(pgBar_ThreadUpdate));
+
+            string strTableName = "Template2Folders";
+            Template2FoldersDataTable dt = m_compMDB.dataSet.Template2Folders;
+            DataRow[] rows = m_compMDB.dataSet.Template2Folders.Select("ID = '" + i_iSourceID.ToString() + "'");
+                
+            if (rows.Length != 1)
+                return false;
+
+            Template2FoldersRow dr = dt.NewTemplate2FoldersRow();
+
+            dr.BeginEdit();
+
+            for (int iCol = 0; iCol < dr.ItemArray.Length; iCol++)
+            {
+			    dr[iCol] = rows[0][iCol];
+            }
+
+            dr.ID = m_compMDB.GetSequenceNum(strTableName);
+            dr.ParentID = FindFoldersParentTemplate2RootID(i_tBaseNose);
+            m_compMDB.AddSequenceNum(strTableName);
+
+            dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
+            m_compMDB.AddSequenceNum("$" + strTableName);
+            m_compMDB.UpdateData_IDSequences();
+
+            dr.Name = i_strName;
+
+            dr.EndEdit();
+
+            dt.AddTemplate2FoldersRow(dr);
+
+            int cntInsert = i_tBaseNose.Nodes.Count;
+
+            if (m_compMDB.UpdateData_Template2Folders() == true)
+            {
+                // For porting
+                treeView.BeginUpdate();
+                TreeNode tTipNode = new TreeNode(dr.Name);
+                tTipNode.Tag = dr.ID;
+                tTipNode.ImageIndex = 19;
+                tTipNode.SelectedImageIndex = 20;
+
+                for (int iCol = 0; iCol < i_tBaseNose.Nodes.Count; iCol++)
+                {
+                    if (tTipNode.ImageIndex != i_tBaseNose.Nodes[iCol].ImageIndex)
+                    {
+                        cntInsert = iCol;
+                        break;
+                    }
+                }
+                
+                i_tBaseNose.Nodes.Insert(cntInsert, tTipNode);
+
+                treeView.EndUpdate();
+            }
+            else
+            {
+                string err = "Failed to add new " + strTableName + ".";
+                string err_caption = "Error";
+
+                MessageBox.Show(err, err_caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
+            if (m_DataMultiply.bSubTree == true)
+            {
+                // Folders
+                DataRow[] rows2 = m_compMDB.dataSet.Template2Folders.Select("ParentID = '" + i_SourceDeviceParentID.ToString() + "'");
+                
+                for (int iCol = 0; iCol < rows2.Length; iCol++)
+                {
+                    Template2FoldersRow dr2 = (Template2FoldersRow)rows2[iCol];
+                    if (dr2.IsRecursiveParentIDNull() == false)
+                    {
+                        if (dr2.RecursiveParentID == i_iSourceID)
+                        {
+                            if (Copy_Template2Folders_Recursive(dr2.Name, i_tBaseNose.Nodes[cntInsert], dr2.ID, i_SourceDeviceParentID, dr.ParentID) == false)
+                                return false;
+                        }
+                    }
+                }
+
+                DataRow[] rows3 = m_compMDB.dataSet.Template2DataItems.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                
+                for (int iCol = 0; iCol < rows3.Length; iCol++)
+                {
+                    Template2DataItemsRow dr3 = (Template2DataItemsRow)rows3[iCol];
+                    if (Copy_Template2DataItems(dr3.Name, i_tBaseNose.Nodes[cntInsert], dr3.ID, dr3.StartingAddressOffset) == false)
+                        return false;
+                }
+            }
+
+            return true;
+        }
+
+        private int FindFoldersParentTemplate2RootID(TreeNode tNode)
+        {
+            if (tNode.ImageIndex == 16)
+            {
+                return (int)tNode.Tag;
+            }
+
+            return FindFoldersParentTemplate2RootID(tNode.Parent);
+        }
+
+        private bool Copy_Template2Folders_Recursive(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_SourceDeviceParentID, int i_TargetDeviceParentID)
+        {
+            System.Threading.Thread.Sleep(1);
+
+            m_cntProcessIdx++;
+            pgBar.Invoke(new EventHandler(pgBar_ThreadUpdate));
+
+            string strTableName = "Template2Folders";
+            Template2FoldersDataTable dt = m_compMDB.dataSet.Template2Folders;
+            DataRow[] rows = m_compMDB.dataSet.Template2Folders.Select("ID = '" + i_iSourceID.ToString() + "'");
+                
+            if (rows.Length != 1)
+                return false;
+
+            Template2FoldersRow dr = dt.NewTemplate2FoldersRow();
+
+            dr.BeginEdit();
+
+            for (int iCol = 0; iCol < dr.ItemArray.Length; iCol++)
+            {
+			    dr[iCol] = rows[0][iCol];
+            }
+
+            dr.ID = m_compMDB.GetSequenceNum(strTableName);
+            dr.ParentID = i_TargetDeviceParentID;
+            dr.RecursiveParentID = (int)i_tBaseNose.Tag;
+            m_compMDB.AddSequenceNum(strTableName);
+
+            dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
+            m_compMDB.AddSequenceNum("$" + strTableName);
+            m_compMDB.UpdateData_IDSequences();
+
+            dr.Name = i_strName;
+
+            dr.EndEdit();
+
+            dt.AddTemplate2FoldersRow(dr);
+
+            if (m_compMDB.UpdateData_Template2Folders() == true)
+            {
+                // For porting
+                treeView.BeginUpdate();
+                TreeNode tTipNode = new TreeNode(dr.Name);
+                tTipNode.Tag = dr.ID;
+                tTipNode.ImageIndex = 19;
+                tTipNode.SelectedImageIndex = 20;
+                i_tBaseNose.Nodes.Add(tTipNode);
+                treeView.EndUpdate();
+            }
+            else
+            {
+                string err = "Failed to add new " + strTableName + ".";
+                string err_caption = "Error";
+
+                MessageBox.Show(err, err_caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
+            if (m_DataMultiply.bSubTree == true)
+            {
+                // Folders
+                DataRow[] rows2 = m_compMDB.dataSet.Template2Folders.Select("ParentID = '" + i_SourceDeviceParentID.ToString() + "'");
+                
+                for (int iCol = 0; iCol < rows2.Length; iCol++)
+                {
+                    Template2FoldersRow dr2 = (Template2FoldersRow)rows2[iCol];
+                    if (dr2.IsRecursiveParentIDNull() == false) 
+                    {
+                        if (dr2.RecursiveParentID == i_iSourceID)
+                        {
+                            if (Copy_Template2Folders_Recursive(dr2.Name, i_tBaseNose.LastNode, dr2.ID, i_SourceDeviceParentID, i_TargetDeviceParentID) == false)
+                                return false;
+                        }
+                    }
+                }
+
+                DataRow[] rows3 = m_compMDB.dataSet.Template2DataItems.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                
+                for (int iCol = 0; iCol < rows3.Length; iCol++)
+                {
+                    Template2DataItemsRow dr3 = (Template2DataItemsRow)rows3[iCol];
+                    if (Copy_Template2DataItems(dr3.Name, i_tBaseNose.LastNode, dr3.ID, dr3.StartingAddressOffset) == false)
+                        return false;
+                }
+            }
+
+            return true;
+        }
+
+        private bool Copy_DataItemsRoot(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_iStartAddr)
+        {
+            System.Threading.Thread.Sleep(1);
+
+            m_cntProcessIdx++;
+            pgBar.Invoke(new EventHandler(pgBar_ThreadUpdate));
+
+            string strTableName = "DataItemsRoot";
+            DataItemsRootDataTable dt = m_compMDB.dataSet.DataItemsRoot;
+            DataRow[] rows = m_compMDB.dataSet.DataItemsRoot.Select("ID = '" + i_iSourceID.ToString() + "'");
+                
+            if (rows.Length != 1)
+                return false;
+
+            DataItemsRootRow dr = dt.NewDataItemsRootRow();
+
+            dr.BeginEdit();
+
+            for (int iCol = 0; iCol < dr.ItemArray.Length; iCol++)
+            {
+			    dr[iCol] = rows[0][iCol];
+            }
+
+            dr.ID = m_compMDB.GetSequenceNum(strTableName);
+            dr.ParentID = (int)i_tBaseNose.Tag;
+            m_compMDB.AddSequenceNum(strTableName);
+
+            dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
+            m_compMDB.AddSequenceNum("$" + strTableName);
+            m_compMDB.UpdateData_IDSequences();
+
+            dr.Name = i_strName;
+            dr.StartingAddress = i_iStartAddr;
+
+            dr.EndEdit();
+
+            dt.AddDataItemsRootRow(dr);
+
+            if (m_compMDB.UpdateData_DataItemsRoot() == true)
+            {
+                // For porting
+                treeView.BeginUpdate();
+                TreeNode tTipNode = new TreeNode(dr.Name);
+                tTipNode.Tag = dr.ID;
+                tTipNode.ImageIndex = 6;
+                tTipNode.SelectedImageIndex = 7;
+                i_tBaseNose.Nodes.Add(tTipNode);
+                treeView.EndUpdate();
+            }
+            else
+            {
+                string err = "Failed to add new " + strTableName + ".";
+                string err_caption = "Error";
+
+                MessageBox.Show(err, err_caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
+            return true;
+        }
+
+        private bool Copy_DataItems(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_iStartAddr)
+        {
+            System.Threading.Thread.Sleep(1);
+
+            m_cntProcessIdx++;
+            pgBar.Invoke(new EventHandler(pgBar_ThreadUpdate));
+
+            string strTableName = "DataItems";
+            DataItemsDataTable dt = m_compMDB.dataSet.DataItems;
+            DataRow[] rows = m_compMDB.dataSet.DataItems.Select("ID = '" + i_iSourceID.ToString() + "'");
+                
+            if (rows.Length != 1)
+                return false;
+
+            DataItemsRow dr = dt.NewDataItemsRow();
+
+            dr.BeginEdit();
+            
+            for (int iCol = 0; iCol < dr.ItemArray.Length; iCol++)
+            {
+			    dr[iCol] = rows[0][iCol];
+            }
+
+            dr.ID = m_compMDB.GetSequenceNum(strTableName);
+            dr.ParentID = (int)i_tBaseNose.Tag;
+            m_compMDB.AddSequenceNum(strTableName);
+
+            dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
+            m_compMDB.AddSequenceNum("$" + strTableName);
+
+            m_compMDB.UpdateData_IDSequences();
+
+            dr.Name = i_strName;
+            dr.StartingAddress = i_iStartAddr;
+
+            dr.EndEdit();
+
+            dt.AddDataItemsRow(dr);
+
+            if (m_compMDB.UpdateData_DataItems() == true)
+            {
+                // For porting
+                treeView.BeginUpdate();
+                TreeNode tTipNode = new TreeNode(dr.Name);
+                tTipNode.Tag = dr.ID;
+                tTipNode.ImageIndex = 6;
+                tTipNode.SelectedImageIndex = 7;
+                i_tBaseNose.Nodes.Add(tTipNode);
+                treeView.EndUpdate();
+            }
+            else
+            {
+                string err = "Failed to add new " + strTableName + ".";
+                string err_caption = "Error";
+
+                MessageBox.Show(err, err_caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
+            return true;
+        }
+
+        private bool Copy_Template1DataItemsRoot(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_iStartAddr)
+        {
+            System.Threading.Thread.Sleep(1);
+
+            m_cntProcessIdx++;
+            pgBar.Invoke(new EventHandler(pgBar_ThreadUpdate));
+
+            string strTableName = "Template1DataItemsRoot";
+            Template1DataItemsRootDataTable dt = m_compMDB.dataSet.Template1DataItemsRoot;
+            DataRow[] rows = m_compMDB.dataSet.Template1DataItemsRoot.Select("ID = '" + i_iSourceID.ToString() + "'");
+                
+            if (rows.Length != 1)
+                return false;
+
+            Template1DataItemsRootRow dr = dt.NewTemplate1DataItemsRootRow();
+
+            dr.BeginEdit();
+
+            for (int iCol = 0; iCol < dr.ItemArray.Length; iCol++)
+            {
+			    dr[iCol] = rows[0][iCol];
+            }
+
+            dr.ID = m_compMDB.GetSequenceNum(strTableName);
+            dr.ParentID = (int)i_tBaseNose.Tag;
+            m_compMDB.AddSequenceNum(strTableName);
+
+            dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
+            m_compMDB.AddSequenceNum("$" + strTableName);
+            m_compMDB.UpdateData_IDSequences();
+
+            dr.Name = i_strName;
+            dr.StartingAddress = i_iStartAddr;
+
+            dr.EndEdit();
+
+            dt.AddTemplate1DataItemsRootRow(dr);
+
+            if (m_compMDB.UpdateData_Template1DataItemsRoot() == true)
+            {
+                // For porting
+                treeView.BeginUpdate();
+                TreeNode tTipNode = new TreeNode(dr.Name);
+                tTipNode.Tag = dr.ID;
+                tTipNode.ImageIndex = 6;
+                tTipNode.SelectedImageIndex = 7;
+                i_tBaseNose.Nodes.Add(tTipNode);
+                treeView.EndUpdate();
+            }
+            else
+            {
+                string err = "Failed to add new " + strTableName + ".";
+                string err_caption = "Error";
+
+                MessageBox.Show(err, err_caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
+            return true;
+        }
+
+        private bool Copy_Template1DataItems(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_iStartAddr)
+        {
+            System.Threading.Thread.Sleep(1);
+
+            m_cntProcessIdx++;
+            pgBar.Invoke(new EventHandler(pgBar_ThreadUpdate));
+
+            string strTableName = "Template1DataItems";
+            Template1DataItemsDataTable dt = m_compMDB.dataSet.Template1DataItems;
+            DataRow[] rows = m_compMDB.dataSet.Template1DataItems.Select("ID = '" + i_iSourceID.ToString() + "'");
+                
+            if (rows.Length != 1)
+                return false;
+
+            Template1DataItemsRow dr = dt.NewTemplate1DataItemsRow();
+
+            dr.BeginEdit();
+
+            for (int iCol = 0; iCol < dr.ItemArray.Length; iCol++)
+            {
+			    dr[iCol] = rows[0][iCol];
+            }
+
+            dr.ID = m_compMDB.GetSequenceNum(strTableName);
+            dr.ParentID = (int)i_tBaseNose.Tag;
+            m_compMDB.AddSequenceNum(strTableName);
+
+            dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
+            m_compMDB.AddSequenceNum("$" + strTableName);
+            m_compMDB.UpdateData_IDSequences();
+
+            dr.Name = i_strName;
+            dr.StartingAddress = i_iStartAddr;
+
+            dr.EndEdit();
+
+            dt.AddTemplate1DataItemsRow(dr);
+
+            if (m_compMDB.UpdateData_Template1DataItems() == true)
+            {
+                // For porting
+                treeView.BeginUpdate();
+                TreeNode tTipNode = new TreeNode(dr.Name);
+                tTipNode.Tag = dr.ID;
+                tTipNode.ImageIndex = 6;
+                tTipNode.SelectedImageIndex = 7;
+                i_tBaseNose.Nodes.Add(tTipNode);
+                treeView.EndUpdate();
+            }
+            else
+            {
+                string err = "Failed to add new " + strTableName + ".";
+                string err_caption = "Error";
+
+                MessageBox.Show(err, err_caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
+            return true;
+        }
+
+        private bool Copy_Template2DataItemsRoot(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_iStartAddr)
+        {
+            System.Threading.Thread.Sleep(1);
+
+            m_cntProcessIdx++;
+            pgBar.Invoke(new EventHandler(pgBar_ThreadUpdate));
+
+            string strTableName = "Template2DataItemsRoot";
+            Template2DataItemsRootDataTable dt = m_compMDB.dataSet.Template2DataItemsRoot;
+            DataRow[] rows = m_compMDB.dataSet.Template2DataItemsRoot.Select("ID = '" + i_iSourceID.ToString() + "'");
+                
+            if (rows.Length != 1)
+                return false;
+
+            Template2DataItemsRootRow dr = dt.NewTemplate2DataItemsRootRow();
+
+            dr.BeginEdit();
+
+            for (int iCol = 0; iCol < dr.ItemArray.Length; iCol++)
+            {
+			    dr[iCol] = rows[0][iCol];
+            }
+
+            dr.ID = m_compMDB.GetSequenceNum(strTableName);
+            dr.ParentID = (int)i_tBaseNose.Tag;
+            m_compMDB.AddSequenceNum(strTableName);
+
+            dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
+            m_compMDB.AddSequenceNum("$" + strTableName);
+            m_compMDB.UpdateData_IDSequences();
+
+            dr.Name = i_strName;
+            dr.StartingAddressOffset = i_iStartAddr;
+
+            dr.EndEdit();
+
+            dt.AddTemplate2DataItemsRootRow(dr);
+
+            if (m_compMDB.UpdateData_Template2DataItemsRoot() == true)
+            {
+                // For porting
+                treeView.BeginUpdate();
+                TreeNode tTipNode = new TreeNode(dr.Name);
+                tTipNode.Tag = dr.ID;
+                tTipNode.ImageIndex = 6;
+                tTipNode.SelectedImageIndex = 7;
+                i_tBaseNose.Nodes.Add(tTipNode);
+                treeView.EndUpdate();
+            }
+            else
+            {
+                string err = "Failed to add new " + strTableName + ".";
+                string err_caption = "Error";
+
+                MessageBox.Show(err, err_caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
+            return true;
+        }
+
+        private bool Copy_Template2DataItems(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_iStartAddr)
+        {
+            System.Threading.Thread.Sleep(1);
+
+            m_cntProcessIdx++;
+            pgBar.Invoke(new EventHandler(pgBar_ThreadUpdate));
+
+            string strTableName = "Template2DataItems";
+            Template2DataItemsDataTable dt = m_compMDB.dataSet.Template2DataItems;
+            DataRow[] rows = m_compMDB.dataSet.Template2DataItems.Select("ID = '" + i_iSourceID.ToString() + "'");
+                
+            if (rows.Length != 1)
+                return false;
+
+            Template2DataItemsRow dr = dt.NewTemplate2DataItemsRow();
+
+            dr.BeginEdit();
+
+            for (int iCol = 0; iCol < dr.ItemArray.Length; iCol++)
+            {
+			    dr[iCol] = rows[0][iCol];
+            }
+
+            dr.ID = m_compMDB.GetSequenceNum(strTableName);
+            dr.ParentID = (int)i_tBaseNose.Tag;
+            m_compMDB.AddSequenceNum(strTableName);
+
+            dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
+            m_compMDB.AddSequenceNum("$" + strTableName);
+            m_compMDB.UpdateData_IDSequences();
+
+            dr.Name = i_strName;
+            dr.StartingAddressOffset = i_iStartAddr;
+
+            dr.EndEdit();
+
+            dt.AddTemplate2DataItemsRow(dr);
+
+            if (m_compMDB.UpdateData_Template2DataItems() == true)
+            {
+                // For porting
+                treeView.BeginUpdate();
+                TreeNode tTipNode = new TreeNode(dr.Name);
+                tTipNode.Tag = dr.ID;
+                tTipNode.ImageIndex = 6;
+                tTipNode.SelectedImageIndex = 7;
+                i_tBaseNose.Nodes.Add(tTipNode);
+                treeView.EndUpdate();
+            }
+            else
+            {
+                string err = "Failed to add new " + strTableName + ".";
+                string err_caption = "Error";
+
+                MessageBox.Show(err, err_caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
+            return true;
+        }
+
+        private bool Copy_DeviceParameters(string i_strName, TreeNode i_tBaseNose, int i_iSourceID)
+        {
+            System.Threading.Thread.Sleep(1);
+
+            m_cntProcessIdx++;
+            pgBar.Invoke(new EventHandler(pgBar_ThreadUpdate));
+
+            string strTableName = "DeviceParameters";
+            DeviceParametersDataTable dt = m_compMDB.dataSet.DeviceParameters;
+            DataRow[] rows = m_compMDB.dataSet.DeviceParameters.Select("ID = '" + i_iSourceID.ToString() + "'");
+                
+            if (rows.Length != 1)
+                return false;
+
+            DeviceParametersRow dr = dt.NewDeviceParametersRow();
+
+            dr.BeginEdit();
+
+            for (int iCol = 0; iCol < dr.ItemArray.Length; iCol++)
+            {
+			    dr[iCol] = rows[0][iCol];
+            }
+
+            dr.ID = m_compMDB.GetSequenceNum(strTableName);
+            m_compMDB.AddSequenceNum(strTableName);
+
+            dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
+            m_compMDB.AddSequenceNum("$" + strTableName);
+            m_compMDB.UpdateData_IDSequences();
+
+            dr.Name = i_strName;
+
+            dr.EndEdit();
+
+            dt.AddDeviceParametersRow(dr);
+
+            if (m_compMDB.UpdateData_DeviceParameters() == true)
+            {
+                // For porting
+                treeView.BeginUpdate();
+                TreeNode tTipNode = new TreeNode(dr.Name);
+                tTipNode.Tag = dr.ID;
+                tTipNode.ImageIndex = 32;
+                tTipNode.SelectedImageIndex = 32;
+                i_tBaseNose.Nodes.Add(tTipNode);
+                treeView.EndUpdate();
+            }
+            else
+            {
+                string err = "Failed to add new " + strTableName + ".";
+                string err_caption = "Error";
+
+                MessageBox.Show(err, err_caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
+            return true;
+        }
+
+        private bool Copy_LimitAlarmDefinitions(string i_strName, TreeNode i_tBaseNose, int i_iSourceID)
+        {
+            System.Threading.Thread.Sleep(1);
+
+            m_cntProcessIdx++;
+            pgBar.Invoke(new EventHandler(pgBar_ThreadUpdate));
+
+            string strTableName = "LimitAlarmDefinitions";
+            LimitAlarmDefinitionsDataTable dt = m_compMDB.dataSet.LimitAlarmDefinitions;
+            DataRow[] rows = m_compMDB.dataSet.LimitAlarmDefinitions.Select("ID = '" + i_iSourceID.ToString() + "'");
+                
+            if (rows.Length != 1)
+                return false;
+
+            LimitAlarmDefinitionsRow dr = dt.NewLimitAlarmDefinitionsRow();
+
+            dr.BeginEdit();
+
+            for (int iCol = 0; iCol < dr.ItemArray.Length; iCol++)
+            {
+			    dr[iCol] = rows[0][iCol];
+            }
+
+            dr.ID = m_compMDB.GetSequenceNum(strTableName);
+            m_compMDB.AddSequenceNum(strTableName);
+
+            dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
+            m_compMDB.AddSequenceNum("$" + strTableName);
+            m_compMDB.UpdateData_IDSequences();
+
+            dr.Name = i_strName;
+
+            dr.EndEdit();
+
+            dt.AddLimitAlarmDefinitionsRow(dr);
+
+            int cntInsert = i_tBaseNose.Nodes.Count;
+
+            if (m_compMDB.UpdateData_LimitAlarmDefinitions() == true)
+            {
+                // For porting
+                treeView.BeginUpdate();
+                TreeNode tTipNode = new TreeNode(dr.Name);
+                tTipNode.Tag = dr.ID;
+                tTipNode.ImageIndex = 35;
+                tTipNode.SelectedImageIndex = 35;
+
+                for (int iCol = 0; iCol < i_tBaseNose.Nodes.Count; iCol++)
+                {
+                    if (tTipNode.ImageIndex != i_tBaseNose.Nodes[iCol].ImageIndex)
+                    {
+                        cntInsert = iCol;
+                        break;
+                    }
+                }
+                
+                i_tBaseNose.Nodes.Insert(cntInsert, tTipNode);
+
+                treeView.EndUpdate();
+            }
+            else
+            {
+                string err = "Failed to add new " + strTableName + ".";
+                string err_caption = "Error";
+
+                MessageBox.Show(err, err_caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
+            return true;
+        }
+
+        private bool Copy_DigitalAlarmDefinitions(string i_strName, TreeNode i_tBaseNose, int i_iSourceID)
+        {
+            System.Threading.Thread.Sleep(1);
+
+            m_cntProcessIdx++;
+            pgBar.Invoke(new EventHandler(pgBar_ThreadUpdate));
+
+            string strTableName = "DigitalAlarmDefinitions";
+            DigitalAlarmDefinitionsDataTable dt = m_compMDB.dataSet.DigitalAlarmDefinitions;
+            DataRow[] rows = m_compMDB.dataSet.DigitalAlarmDefinitions.Select("ID = '" + i_iSourceID.ToString() + "'");
+                
+            if (rows.Length != 1)
+                return false;
+
+            DigitalAlarmDefinitionsRow dr = dt.NewDigitalAlarmDefinitionsRow();
+
+            dr.BeginEdit();
+
+            for (int iCol = 0; iCol < dr.ItemArray.Length; iCol++)
+            {
+			    dr[iCol] = rows[0][iCol];
+            }
+
+            dr.ID = m_compMDB.GetSequenceNum(strTableName);
+            m_compMDB.AddSequenceNum(strTableName);
+
+            dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
+            m_compMDB.AddSequenceNum("$" + strTableName);
+            m_compMDB.UpdateData_IDSequences();
+
+            dr.Name = i_strName;
+
+            dr.EndEdit();
+
+            dt.AddDigitalAlarmDefinitionsRow(dr);
+
+            if (m_compMDB.UpdateData_DigitalAlarmDefinitions() == true)
+            {
+                // For porting
+                treeView.BeginUpdate();
+                TreeNode tTipNode = new TreeNode(dr.Name);
+                tTipNode.Tag = dr.ID;
+                tTipNode.ImageIndex = 36;
+                tTipNode.SelectedImageIndex = 36;
+                i_tBaseNose.Nodes.Add(tTipNode);
+                treeView.EndUpdate();
+            }
+            else
+            {
+                string err = "Failed to add new " + strTableName + ".";
+                string err_caption = "Error";
+
+                MessageBox.Show(err, err_caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return false;
+            }
+
+            return true;
+        }
+
+        private void timer1_Tick(object sender, EventArgs e)
+        {
+            timer1.Enabled = false;
+            if (m_cntAdd < m_DataMultiply.NumItems)
+            {
+				CopyProcessSingle(m_cntAdd++);
+                timer1.Enabled = true;
+            }
+            else
+            {
+                Finish();
+            }
+        }
+
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            Finish();
+        }
+
+        private void Finish()
+        {
+            timer1.Enabled = false;
+            pgBar.Invoke(new EventHandler(pgBarFinish_ThreadUpdate));
+
+            string info = m_cntProcessIdx.ToString() + " items have successfully inserted!";
+            string strCaption = "Multiply Information";
+
+            MessageBox.Show(info, strCaption, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            Close();
+        }
+
+        private void CopyProcessSingle(int i)
+        {
+            string info, strCaption;
+            bool bResult = false;
+            string strSrcTitle = "Unknown";
+            try
+            {
+                //Pause for the process bar to show.
+                System.Threading.Thread.Sleep(5);
+
+                string strNumFormat = "";
+                int cntNum = m_DataMultiply.FirstNum + i;
+
+                for (int idx = 0; idx < m_DataMultiply.NumPlace; idx++)
+					strNumFormat += "0";
+
+				strSrcTitle = m_DataMultiply.strBasicText + cntNum.ToString(strNumFormat);
+				
+                int currAddr = m_DataMultiply.FirstAddr + i * m_DataMultiply.AddrIncrement;
+                
+                if (treeView.SelectedNode.ImageIndex == 3)
+                {
+                    bResult = Copy_Devices(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag);
+                }
+                else if (treeView.SelectedNode.ImageIndex == 1)
+                {
+                    bResult = Copy_Ports(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag);
+                }
+                else if (treeView.SelectedNode.ImageIndex == 11)
+                {
+                    bResult = Copy_Conversions(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag);
+                }
+                else if (treeView.SelectedNode.ImageIndex == 13)
+                {
+                    bResult = Copy_SimulationSignals(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag);
+                }
+                else if (treeView.SelectedNode.ImageIndex == 4)
+                {
+                    FoldersRow dr1;
+                    dr1 = m_compMDB.dataSet.Folders.FindByID((int)treeView.SelectedNode.Tag);
+                    bResult = Copy_Folders(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, dr1.ParentID);
+                }
+                else if (treeView.SelectedNode.ImageIndex == 15)
+                {
+                    bResult = Copy_Template1FoldersRoot(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag);
+                }
+                else if (treeView.SelectedNode.ImageIndex == 16)
+                {
+                    bResult = Copy_Template2FoldersRoot(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag);
+                }
+                else if (treeView.SelectedNode.ImageIndex == 17)
+                {
+                    Template1FoldersRow dr1;
+                    dr1 = m_compMDB.dataSet.Template1Folders.FindByID((int)treeView.SelectedNode.Tag);
+                    bResult = Copy_Template1Folders(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, dr1.ParentID);
+                }
+                else if (treeView.SelectedNode.ImageIndex == 19)
+                {
+                    Template2FoldersRow dr1;
+                    dr1 = m_compMDB.dataSet.Template2Folders.FindByID((int)treeView.SelectedNode.Tag);
+                    bResult = Copy_Template2Folders(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, dr1.ParentID);
+                }
+                else if (treeView.SelectedNode.ImageIndex == 6)
+                {
+                    if (treeView.SelectedNode.Parent.ImageIndex == 3)
+                    {
+                        bResult = Copy_DataItemsRoot(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, currAddr);
+                    }
+                    else if (treeView.SelectedNode.Parent.ImageIndex == 4)
+                    {
+                        bResult = Copy_DataItems(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, currAddr);
+                    }
+                    else if (treeView.SelectedNode.Parent.ImageIndex == 15)
+                    {
+                        bResult = Copy_Template1DataItemsRoot(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, currAddr);
+                    }
+                    else if (treeView.SelectedNode.Parent.ImageIndex == 17)
+                    {
+                        bResult = Copy_Template1DataItems(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, currAddr);
+                    }
+                    else if (treeView.SelectedNode.Parent.ImageIndex == 16)
+                    {
+                        bResult = Copy_Template2DataItemsRoot(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, currAddr);
+                    }
+                    else if (treeView.SelectedNode.Parent.ImageIndex == 19)
+                    {
+                        bResult = Copy_Template2DataItems(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, currAddr);
+                    }
+                }
+                else if (treeView.SelectedNode.ImageIndex == 32)
+                {
+                    bResult = Copy_DeviceParameters(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag);
+                }
+                else if (treeView.SelectedNode.ImageIndex == 35)
+                {
+                    bResult = Copy_LimitAlarmDefinitions(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag);
+                }
+                else if (treeView.SelectedNode.ImageIndex == 36)
+                {
+                    bResult = Copy_DigitalAlarmDefinitions(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag);
+                }
+
+                if (bResult == false)
+                {
+                    timer1.Enabled = false;
+
+                    info = "Failed to multiply the items.";
+                    strCaption = "Error";
+                    MessageBox.Show(info, strCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    Close();
+                }
+            }
+            catch (Exception ex)
+            {
+                timer1.Enabled = false;
+
+                info = ex.Message;
+                strCaption = "Error";
+                MessageBox.Show(info, strCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+
+                Close();
+            }
+        }
+    }
+}
