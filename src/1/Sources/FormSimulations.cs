@@ -594,7 +594,7 @@ namespace AdamOPC
                     
                     if (m_compMDB.UpdateData_SimulatoinSignals())
                     {
-                        m_compMDB.AddSequenceNum("$SimulatoinSignals");
+                        m_compMDB.AddSequenceNum("$SimulationSignals");
                         m_compMDB.UpdateData_IDSequences();
                         IsModifiedState(false);
                         treeView.SelectedNode.Text = txtName.Text;

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using Advantech.CompOPC;
-using Advantech.CompOPC.DataSetOPC;
+using static Advantech.CompOPC.DataSetOPC;
 
 namespace AdamOPC
 {
