@@ -17,6 +17,21 @@ namespace Advantech.CompOPC
             m_FileName = fileName;
             dataSet = new DataSetOPC();
             dataSet.ReadXml(m_FileName);
+            DeleteNestedFoldersFirst(dataSet.Devices, dataSet.Folders);
+            DeleteNestedFoldersFirst(dataSet.Template1FoldersRoot, dataSet.Template1Folders);
+            DeleteNestedFoldersFirst(dataSet.Template2FoldersRoot, dataSet.Template2Folders);
+        }
+
+        // A nested folder hangs from its device (ParentID) and from its folder (RecursiveParentID): deleting
+        // the nested ones first lets the device's cascade meet each folder once.
+        private static void DeleteNestedFoldersFirst(DataTable parent, DataTable folders)
+        {
+            parent.RowDeleting += delegate(object sender, DataRowChangeEventArgs e)
+            {
+                foreach (DataRow folder in folders.Select("ParentID = " + e.Row["ID"] + " AND RecursiveParentID IS NOT NULL"))
+                    if (folder.RowState != DataRowState.Deleted)
+                        folder.Delete();
+            };
         }
 
         public int GetSequenceNum(string seqName)

@@ -1,4 +1,4 @@
-using System.IO;
+using System.Linq;
 using Advantech.CompOPC;
 using Xunit;
 
@@ -17,6 +17,44 @@ namespace AdamOPC.Tests
             Assert.True(mdb.UpdateData_Conversions());
 
             Assert.Equal("Conv", new CompMDB(file).dataSet.Conversions.FindByID(7).Name);
+        }
+
+        [Fact]
+        public void LoadDataDropsWhatTheFileDoesNotHold()
+        {
+            CompMDB mdb = new CompMDB(Config.Sample());
+            mdb.dataSet.Devices.Rows.Add(2, 1, "Dev2", 2, false, 1, 8, null, 1000, 1000, 3, 60000, 160, 5, false, null, false, null, 0);
+            mdb.dataSet.Devices.FindByID(1).Name = "Renamed";
+
+            mdb.LoadData_Devices();
+
+            Assert.Null(mdb.dataSet.Devices.FindByID(2));
+            Assert.Equal("Dev1", mdb.dataSet.Devices.FindByID(1).Name);
+        }
+
+        [Fact]
+        public void DeletingAPortDeletesItsDevicesFoldersAndItems()
+        {
+            string file = Config.Sample();
+            CompMDB mdb = new CompMDB(file);
+            mdb.dataSet.Ports.FindByID(1).Delete();
+            Assert.True(mdb.UpdateData_Ports());
+
+            DataSetOPC ds = new CompMDB(file).dataSet;
+            Assert.Equal(0, ds.Devices.Count + ds.Folders.Count + ds.DataItems.Count + ds.DataItemsRoot.Count);
+        }
+
+        [Fact]
+        public void AddSequenceNumBumpsTheSequenceThatGetSequenceNumReads()
+        {
+            string file = Config.Copy();
+            CompMDB mdb = new CompMDB(file);
+            mdb.AddSequenceNum("$Devices");
+            mdb.UpdateData_IDSequences();
+
+            CompMDB reread = new CompMDB(file);
+            Assert.Equal(2, reread.GetSequenceNum("$Devices"));
+            Assert.Equal(1, reread.GetSequenceNum("Devices"));
         }
     }
 }

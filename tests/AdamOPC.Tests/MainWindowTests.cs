@@ -5,8 +5,19 @@ using Xunit;
 
 namespace AdamOPC.Tests
 {
+    // Each job run through the main window as a user runs it, checked in the file and in the tree.
     public class MainWindowTests
     {
+        static DataSetOPC Reread(string file)
+        {
+            return new CompMDB(file).dataSet;
+        }
+
+        static TreeNode[] Children(TreeNode node)
+        {
+            return node.Nodes.Cast<TreeNode>().ToArray();
+        }
+
         [Fact]
         public void AddAPortAndEditIt()
         {
@@ -21,14 +32,231 @@ namespace AdamOPC.Tests
                 UI.Find<RadioButton>(main, "rBtnRTU").Checked = true;
                 UI.Click(main, "btnApply");
 
-                DataSetOPC.PortsRow port = new CompMDB(file).dataSet.Ports.Cast<DataSetOPC.PortsRow>().Single();
-                Assert.Equal("COM_B", port.Name);
-                Assert.Equal(19200, port.BaudRate);
-                Assert.Equal(1, port.TransmissionMode);
-                TreeNode node = UI.Tree(main).Nodes[0].Nodes.Cast<TreeNode>().Single();
-                Assert.Equal("COM_B", node.Text);
-                Assert.Equal(port.ID, node.Tag);
+                DataSetOPC.PortsRow port = Reread(file).Ports.Cast<DataSetOPC.PortsRow>().Single();
+                Assert.Equal(new object[] { "COM_B", 19200, 1 }, new object[] { port.Name, port.BaudRate, port.TransmissionMode });
+                TreeNode node = Children(UI.Tree(main).Nodes[0]).Single();
+                Assert.Equal(new object[] { "COM_B", port.ID, 1 }, new object[] { node.Text, node.Tag, node.ImageIndex });
                 Assert.Empty(UI.Messages);
+            }
+        }
+
+        [Fact]
+        public void AddADeviceOnAPortAndEditIt()
+        {
+            string file = Config.Sample();
+            using (FormMain main = UI.Open(file))
+            {
+                UI.Select(main, "Address Space", "COM1");
+                UI.Menu(main, "New Device");
+                UI.Set(main, "txtName", "Dev2");
+                UI.Click(main, "btnApply");
+                UI.Set(main, "txtRead", "2500");
+                UI.Click(main, "btnApply");
+
+                DataSetOPC.DevicesRow device = Reread(file).Devices.Cast<DataSetOPC.DevicesRow>().Single(d => d.Name == "Dev2");
+                Assert.Equal(new object[] { 1, 2500, 1000 }, new object[] { device.ParentID, device.ReadTimeout, device.WriteTimeout });
+                Assert.Equal(device.ID, Children(UI.Select(main, "Address Space", "COM1")).Single(n => n.Text == "Dev2").Tag);
+                Assert.Empty(UI.Messages);
+            }
+        }
+
+        [Fact]
+        public void AddAFolderInADeviceAndOneInsideThatFolder()
+        {
+            string file = Config.Sample();
+            using (FormMain main = UI.Open(file))
+            {
+                UI.Select(main, "Address Space", "COM1", "Dev1");
+                UI.Menu(main, "New Folder");
+                UI.Set(main, "txtName", "Outer");
+                UI.Click(main, "btnApply");
+                UI.Menu(main, "New Folder");
+                UI.Set(main, "txtName", "Inner");
+                UI.Click(main, "btnApply");
+
+                DataSetOPC ds = Reread(file);
+                DataSetOPC.FoldersRow outer = ds.Folders.Cast<DataSetOPC.FoldersRow>().Single(f => f.Name == "Outer");
+                DataSetOPC.FoldersRow inner = ds.Folders.Cast<DataSetOPC.FoldersRow>().Single(f => f.Name == "Inner");
+                Assert.True(outer.IsRecursiveParentIDNull());
+                Assert.Equal(new[] { 1, 1, outer.ID }, new[] { outer.ParentID, inner.ParentID, inner.RecursiveParentID });
+                Assert.Equal(new[] { "F1", "Outer", "RootItem" }, Children(UI.Select(main, "Address Space", "COM1", "Dev1")).Select(n => n.Text));
+                Assert.Equal(inner.ID, Children(UI.Select(main, "Address Space", "COM1", "Dev1", "Outer")).Single().Tag);
+                Assert.Empty(UI.Messages);
+            }
+        }
+
+        [Fact]
+        public void AddAConversionAndEditIt()
+        {
+            string file = Config.Copy();
+            using (FormMain main = UI.Open(file))
+            {
+                UI.Menu(main, "New Conversion");
+                UI.Click(main, "btnApply");
+                UI.Set(main, "txtHighEU", "250");
+                UI.Click(main, "btnApply");
+
+                DataSetOPC.ConversionsRow row = Reread(file).Conversions.Cast<DataSetOPC.ConversionsRow>().Single();
+                Assert.Equal(new object[] { "NewConversion", 250.0, 1 }, new object[] { row.Name, row.HighEU, row.Type });
+                Assert.Equal(row.ID, Children(UI.Tree(main).Nodes[1]).Single().Tag);
+                Assert.Empty(UI.Messages);
+            }
+        }
+
+        [Fact]
+        public void AddASimulationSignalAndEditIt()
+        {
+            string file = Config.Copy();
+            using (FormMain main = UI.Open(file))
+            {
+                UI.Menu(main, "New Simulation Signal");
+                UI.Click(main, "btnApply");
+                UI.Find<RadioButton>(main, "radioRamp").Checked = true;
+                UI.Set(main, "txtPeriod", "500");
+                UI.Click(main, "btnApply");
+
+                DataSetOPC ds = Reread(file);
+                DataSetOPC.SimulationSignalsRow row = ds.SimulationSignals.Cast<DataSetOPC.SimulationSignalsRow>().Single();
+                Assert.Equal(new object[] { "NewSignal", 3, 500.0 }, new object[] { row.Name, row.Type, row.Period });
+                Assert.Equal(3, ds.IDSequences.FindBySeqName("$SimulationSignals").ID);
+                Assert.Equal(row.ID, Children(UI.Tree(main).Nodes[3]).Single().Tag);
+                Assert.Empty(UI.Messages);
+            }
+        }
+
+        [Fact]
+        public void AddDeviceParametersAndEditThem()
+        {
+            string file = Config.Copy();
+            using (FormMain main = UI.Open(file))
+            {
+                UI.Menu(main, "New Device Parameters");
+                UI.Click(main, "btnApply");
+                UI.Find<NumericUpDown>(main, "numUD_ReadCoil").Value = 64;
+                UI.Find<CheckBox>(main, "chbxWordSwap").Checked = true;
+                UI.Click(main, "btnApply");
+
+                DataSetOPC.DeviceParametersRow row = Reread(file).DeviceParameters.Cast<DataSetOPC.DeviceParametersRow>().Single();
+                Assert.Equal(new object[] { "NewDeviceParameters", 64, true }, new object[] { row.Name, row.ReadCoilStatus_MaxCoils, row.WordSwap });
+                Assert.Equal(row.ID, Children(UI.Tree(main).Nodes[2]).Single().Tag);
+                Assert.Empty(UI.Messages);
+            }
+        }
+
+        [Fact]
+        public void AddADigitalAlarmAndEditIt()
+        {
+            string file = Config.Copy();
+            using (FormMain main = UI.Open(file))
+            {
+                UI.Menu(main, "New Digital Alarm");
+                UI.Click(main, "btnApply");
+                UI.Set(main, "txtMessageBody", "Door open");
+                UI.Click(main, "btnApply");
+
+                DataSetOPC.DigitalAlarmDefinitionsRow row = Reread(file).DigitalAlarmDefinitions.Cast<DataSetOPC.DigitalAlarmDefinitionsRow>().Single();
+                Assert.Equal(new object[] { "NewDigitalAlarmDefinition", "Door open", 5.0 }, new object[] { row.Name, row.MessageBody, row.UpdateRate });
+                TreeNode node = Children(UI.Tree(main).Nodes[4]).Single();
+                Assert.Equal(new object[] { row.ID, 36 }, new object[] { node.Tag, node.ImageIndex });
+                Assert.Empty(UI.Messages);
+            }
+        }
+
+        [Fact]
+        public void AddASimpleAndAParameterizedTemplateAndEditThem()
+        {
+            string file = Config.Copy();
+            using (FormMain main = UI.Open(file))
+            {
+                UI.Menu(main, "New Simple Template");
+                UI.Click(main, "btnApply");
+                UI.Set(main, "txtDescription", "simple one");
+                UI.Click(main, "btnApply");
+                UI.Menu(main, "New Parameterized Template");
+                UI.Click(main, "btnApply");
+                UI.Set(main, "txtDescription", "parameterized one");
+                UI.Click(main, "btnApply");
+
+                DataSetOPC ds = Reread(file);
+                Assert.Equal("NewSimpleTemplate simple one", ds.Template1FoldersRoot.Cast<DataSetOPC.Template1FoldersRootRow>().Single().Name + " " + ds.Template1FoldersRoot.Cast<DataSetOPC.Template1FoldersRootRow>().Single().Description);
+                Assert.Equal("NewParameterizedTemplate parameterized one", ds.Template2FoldersRoot.Cast<DataSetOPC.Template2FoldersRootRow>().Single().Name + " " + ds.Template2FoldersRoot.Cast<DataSetOPC.Template2FoldersRootRow>().Single().Description);
+                Assert.Equal(new[] { 15, 16 }, Children(UI.Tree(main).Nodes[5]).Select(n => n.ImageIndex));
+                Assert.Empty(UI.Messages);
+            }
+        }
+
+        [Fact]
+        public void DeleteAPortWithItsSubtree()
+        {
+            string file = Config.Sample();
+            using (FormMain main = UI.Open(file))
+            {
+                UI.Select(main, "Address Space");
+                UI.Find<ListView>(main, "listView").Items[0].Selected = true;
+                UI.Menu(main, "Delete");
+
+                DataSetOPC ds = Reread(file);
+                Assert.Equal(0, ds.Ports.Count + ds.Devices.Count + ds.Folders.Count + ds.DataItems.Count + ds.DataItemsRoot.Count);
+                Assert.Empty(UI.Tree(main).Nodes[0].Nodes);
+                Assert.Empty(UI.Find<ListView>(main, "listView").Items);
+                Assert.Equal(new[] { "1 items have successfully deleted!" }, UI.Messages);
+            }
+        }
+
+        [Fact]
+        public void MultiplyADeviceThreeTimesWithItsSubtree()
+        {
+            string file = Config.Sample();
+            using (FormMain main = UI.Open(file))
+            {
+                UI.Select(main, "Address Space", "COM1", "Dev1");
+                UI.OnDialog<FormMultiplyItems>(f =>
+                {
+                    UI.Find<NumericUpDown>(f, "numUD_NumItems").Value = 3;
+                    UI.Find<CheckBox>(f, "chbxSubtree").Checked = true;
+                    UI.Set(f, "txtBasicText", "Copy");
+                    UI.Click(f, "btnOK");
+                });
+                UI.Menu(main, "Multiply...");
+
+                DataSetOPC ds = Reread(file);
+                Assert.Equal(new[] { "Dev1", "Copy0", "Copy1", "Copy2" }, ds.Devices.Cast<DataSetOPC.DevicesRow>().Select(d => d.Name));
+                foreach (DataSetOPC.DevicesRow copy in ds.Devices.Cast<DataSetOPC.DevicesRow>().Where(d => d.ID != 1))
+                {
+                    DataSetOPC.FoldersRow f1 = ds.Folders.Cast<DataSetOPC.FoldersRow>().Single(f => f.ParentID == copy.ID && f.IsRecursiveParentIDNull());
+                    DataSetOPC.FoldersRow f2 = ds.Folders.Cast<DataSetOPC.FoldersRow>().Single(f => f.ParentID == copy.ID && !f.IsRecursiveParentIDNull());
+                    Assert.Equal(new object[] { "F1", "F2", f1.ID }, new object[] { f1.Name, f2.Name, f2.RecursiveParentID });
+                    Assert.Equal(10, ds.DataItems.Cast<DataSetOPC.DataItemsRow>().Single(i => i.ParentID == f2.ID).StartingAddress);
+                    Assert.Equal(20, ds.DataItemsRoot.Cast<DataSetOPC.DataItemsRootRow>().Single(i => i.ParentID == copy.ID).StartingAddress);
+                }
+                Assert.Equal(new[] { "Dev1", "Copy0", "Copy1", "Copy2" }, Children(UI.Select(main, "Address Space", "COM1")).Select(n => n.Text));
+                Assert.Equal(new[] { "F1", "RootItem" }, Children(UI.Select(main, "Address Space", "COM1", "Copy2")).Select(n => n.Text));
+                Assert.Equal(new[] { "15 items have successfully inserted!" }, UI.Messages);
+            }
+        }
+
+        [Fact]
+        public void MultiplyADataItemWithAddressesFromFirstAddrByAddrIncrement()
+        {
+            string file = Config.Sample();
+            using (FormMain main = UI.Open(file))
+            {
+                UI.Select(main, "Address Space", "COM1", "Dev1", "F1", "F2", "Item1");
+                UI.OnDialog<FormMultiplyItems>(f =>
+                {
+                    UI.Find<NumericUpDown>(f, "numUD_NumItems").Value = 3;
+                    UI.Find<NumericUpDown>(f, "numUD_NumPlace").Value = 2;
+                    UI.Find<NumericUpDown>(f, "numUD_FirstAddr").Value = 100;
+                    UI.Find<NumericUpDown>(f, "numUD_AddrIncrement").Value = 5;
+                    UI.Set(f, "txtBasicText", "AI");
+                    UI.Click(f, "btnOK");
+                });
+                UI.Menu(main, "Multiply...");
+
+                DataSetOPC ds = Reread(file);
+                Assert.Equal(new[] { "Item1:10", "AI00:100", "AI01:105", "AI02:110" },
+                    ds.DataItems.Cast<DataSetOPC.DataItemsRow>().Where(i => i.ParentID == 2).Select(i => i.Name + ":" + i.StartingAddress));
+                Assert.Equal(new[] { "Item1", "AI00", "AI01", "AI02" }, Children(UI.Select(main, "Address Space", "COM1", "Dev1", "F1", "F2")).Select(n => n.Text));
             }
         }
     }
