@@ -3,6 +3,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Advantech.CompOPC;
+using AdamOPC.FormWizard;
 
 namespace AdamOPC
 {
@@ -72,6 +73,7 @@ namespace AdamOPC
             menuEdit.DropDownItems.Add(new ToolStripSeparator());
             menuEdit.DropDownItems.Add("Delete", null, new EventHandler(menuDelete_Click));
             menuEdit.DropDownItems.Add("Multiply...", null, new EventHandler(menuMultiply_Click));
+            menuEdit.DropDownItems.Add("Device Wizard...", null, new EventHandler(menuWizard_Click));
             menuStrip.Items.Add(menuEdit);
 
             statusStrip = new StatusStrip();
@@ -266,6 +268,14 @@ namespace AdamOPC
             FormMultiplyItems formMultiplyItems = new FormMultiplyItems(ref m_compMDB, ref treeView, ref StatusLabelInfo, ref m_DataMultiply, true);
             if (formMultiplyItems.ShowDialog(this) == DialogResult.OK)
                 new FormMultipling(ref m_compMDB, ref treeView, ref StatusLabelInfo, ref m_DataMultiply).ShowDialog(this);
+            RefreshListView();
+        }
+
+        private void menuWizard_Click(object sender, EventArgs e)
+        {
+            if (SelectedNodeOf(ImgList_TreeView.Ports) == null)
+                return;
+            new FormDeviceWizard(ref m_compMDB, ref treeView).ShowDialog(this);
             RefreshListView();
         }
     }

@@ -56,7 +56,8 @@ namespace AdamOPC.Tests
                 else if (s_Dialogs.ContainsKey(f.GetType().Name))
                 {
                     s_Handled.Add(f);
-                    s_Dialogs[f.GetType().Name](f);
+                    Action<Form> action = s_Dialogs[f.GetType().Name];
+                    f.BeginInvoke(new Action(() => action(f)));   // out of the tick, so the timer answers its message boxes
                 }
             }
         }
@@ -69,6 +70,18 @@ namespace AdamOPC.Tests
         public static T Find<T>(Control root, string name) where T : Control
         {
             return (T)root.Controls.Find(name, true).Single(c => !c.IsDisposed);
+        }
+
+        // The first control of this type below the root: a page of a wizard.
+        public static T Child<T>(Control root) where T : Control
+        {
+            foreach (Control c in root.Controls)
+            {
+                T found = c is T && !c.IsDisposed ? (T)c : Child<T>(c);
+                if (found != null)
+                    return found;
+            }
+            return null;
         }
 
         public static void Click(Control root, string name)
