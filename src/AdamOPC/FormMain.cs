@@ -103,15 +103,8 @@ namespace AdamOPC
             TreeNode templates = AddRoot("Templates", ImgList_TreeView.TemplatesRoot);
 
             foreach (DataRow port in ds.Ports.Select())
-            {
-                TreeNode portNode = AddNode(addrSpace, port, ImgList_TreeView.Ports, ImgList_TreeView.Ports);
-                foreach (DataRow device in ds.Devices.Select("ParentID = " + port["ID"]))
-                {
-                    TreeNode deviceNode = AddNode(portNode, device, ImgList_TreeView.Devices, ImgList_TreeView.Devices);
-                    AddFolders(deviceNode, ds.Folders, ds.DataItems, "ParentID = " + device["ID"] + " AND RecursiveParentID IS NULL", ImgList_TreeView.FolderClose);
-                    AddItems(deviceNode, ds.DataItemsRoot, "ParentID = " + device["ID"]);
-                }
-            }
+                AddHolders(AddNode(addrSpace, port, ImgList_TreeView.Ports, ImgList_TreeView.Ports), ds.Devices.Select("ParentID = " + port["ID"]),
+                    ImgList_TreeView.Devices, ds.Folders, ImgList_TreeView.FolderClose, ds.DataItems, ds.DataItemsRoot);
             foreach (DataRow row in ds.Conversions.Select())
                 AddNode(conversions, row, ImgList_TreeView.Conversions, ImgList_TreeView.Conversions);
             foreach (DataRow row in ds.DeviceParameters.Select())
@@ -122,18 +115,10 @@ namespace AdamOPC
                 AddNode(alarms, row, ImgList_TreeView.AlarmLimit, ImgList_TreeView.AlarmLimit);
             foreach (DataRow row in ds.DigitalAlarmDefinitions.Select())
                 AddNode(alarms, row, ImgList_TreeView.AlarmDigital, ImgList_TreeView.AlarmDigital);
-            foreach (DataRow row in ds.Template1FoldersRoot.Select())
-            {
-                TreeNode rootNode = AddNode(templates, row, ImgList_TreeView.Template1FoldersRoot, ImgList_TreeView.Template1FoldersRoot);
-                AddFolders(rootNode, ds.Template1Folders, ds.Template1DataItems, "ParentID = " + row["ID"] + " AND RecursiveParentID IS NULL", ImgList_TreeView.Template1FolderClose);
-                AddItems(rootNode, ds.Template1DataItemsRoot, "ParentID = " + row["ID"]);
-            }
-            foreach (DataRow row in ds.Template2FoldersRoot.Select())
-            {
-                TreeNode rootNode = AddNode(templates, row, ImgList_TreeView.Template2FoldersRoot, ImgList_TreeView.Template2FoldersRoot);
-                AddFolders(rootNode, ds.Template2Folders, ds.Template2DataItems, "ParentID = " + row["ID"] + " AND RecursiveParentID IS NULL", ImgList_TreeView.Template2FolderClose);
-                AddItems(rootNode, ds.Template2DataItemsRoot, "ParentID = " + row["ID"]);
-            }
+            AddHolders(templates, ds.Template1FoldersRoot.Select(), ImgList_TreeView.Template1FoldersRoot,
+                ds.Template1Folders, ImgList_TreeView.Template1FolderClose, ds.Template1DataItems, ds.Template1DataItemsRoot);
+            AddHolders(templates, ds.Template2FoldersRoot.Select(), ImgList_TreeView.Template2FoldersRoot,
+                ds.Template2Folders, ImgList_TreeView.Template2FolderClose, ds.Template2DataItems, ds.Template2DataItemsRoot);
             treeView.EndUpdate();
         }
 
@@ -151,6 +136,17 @@ namespace AdamOPC
             node.Tag = row["ID"];
             parent.Nodes.Add(node);
             return node;
+        }
+
+        // Devices and template roots: their folders first, then their own items.
+        private void AddHolders(TreeNode parent, DataRow[] rows, ImgList_TreeView img, DataTable folders, ImgList_TreeView folderImg, DataTable items, DataTable rootItems)
+        {
+            foreach (DataRow row in rows)
+            {
+                TreeNode node = AddNode(parent, row, img, img);
+                AddFolders(node, folders, items, "ParentID = " + row["ID"] + " AND RecursiveParentID IS NULL", folderImg);
+                AddItems(node, rootItems, "ParentID = " + row["ID"]);
+            }
         }
 
         // Folders nest through RecursiveParentID; a folder's own items follow its subfolders.

@@ -9,9 +9,10 @@ namespace AdamOPC.Tests
     // The device wizard, run from the main window's command on a selected port.
     public class WizardTests
     {
-        static string Items(System.Collections.Generic.IEnumerable<DataSetOPC.DataItemsRootRow> items)
+        // Name:ModbusType x StartingAddress of each item.
+        static string Items(System.Collections.Generic.IEnumerable<System.Data.DataRow> items)
         {
-            return string.Join(" ", items.Select(i => i.Name + ":" + i.ModbusType + "x" + i.StartingAddress));
+            return string.Join(" ", items.Select(i => i["Name"] + ":" + i["ModbusType"] + "x" + i["StartingAddress"]));
         }
 
         [Fact]
@@ -76,10 +77,10 @@ namespace AdamOPC.Tests
                 Assert.Equal(new[] { "AnalogIn", "S1_P_5051" }, folders.Select(f => f.Name));
                 DataSetOPC.DataItemsRow[] analog = ds.DataItems.Cast<DataSetOPC.DataItemsRow>().Where(i => i.ParentID == folders[0].ID).ToArray();
                 Assert.Equal("AI_0:4x100 AI_1:4x101 AI_2:4x102 AI_3:4x103 AI_4:4x104 AI_5:4x105 AI_6:4x106 AI_7:4x107",
-                    string.Join(" ", analog.Select(i => i.Name + ":" + i.ModbusType + "x" + i.StartingAddress)));
+                    Items(analog));
                 Assert.Equal(new[] { "AI_3:1" }, analog.Where(i => i.UseConversion).Select(i => i.Name + ":" + i.Conversion));
                 DataSetOPC.DataItemsRow[] digital = ds.DataItems.Cast<DataSetOPC.DataItemsRow>().Where(i => i.ParentID == folders[1].ID).ToArray();
-                Assert.Equal(Enumerable.Range(0, 16).Select(j => "DI_" + j + ":0x" + (17 + j)), digital.Select(i => i.Name + ":" + i.ModbusType + "x" + i.StartingAddress));
+                Assert.Equal(string.Join(" ", Enumerable.Range(0, 16).Select(j => "DI_" + j + ":0x" + (17 + j))), Items(digital));
                 Assert.Equal(new[] { "AnalogIn", "S1_P_5051" }, UI.Select(main, "Address Space", "COM1", "ADAM_5000").Nodes.Cast<TreeNode>().Select(n => n.Text));
                 Assert.Equal(8, UI.Select(main, "Address Space", "COM1", "ADAM_5000", "AnalogIn").Nodes.Count);
             }
