@@ -276,6 +276,7 @@ namespace AdamOPC
                             this.m_compMDB.UpdateData_IDSequences();
                             this.IsModifiedState(false);
                             this.treeView.SelectedNode.Text = this.txtName.Text;
+                            this.RefreshConfiguration();
                         }//if (this.m_compMDB.UpdateData_Template2FoldersRoot())
                         else
                         {

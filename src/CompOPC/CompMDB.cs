@@ -17,6 +17,7 @@ namespace Advantech.CompOPC
             m_FileName = fileName;
             dataSet = new DataSetOPC();
             dataSet.ReadXml(m_FileName);
+            dataSet.AcceptChanges();
             DeleteNestedFoldersFirst(dataSet.Devices, dataSet.Folders);
             DeleteNestedFoldersFirst(dataSet.Template1FoldersRoot, dataSet.Template1Folders);
             DeleteNestedFoldersFirst(dataSet.Template2FoldersRoot, dataSet.Template2Folders);
@@ -58,6 +59,19 @@ namespace Advantech.CompOPC
             }
         }
 
+        // A deleted row of table still used through column of users: the delete is refused and the data set
+        // put back as the file holds it.
+        private bool InUse(DataTable table, DataTable users, string column)
+        {
+            foreach (DataRow row in table.Select(null, null, DataViewRowState.Deleted))
+                if (users.Select(column + " = " + row["ID", DataRowVersion.Original]).Length > 0)
+                {
+                    dataSet.RejectChanges();
+                    return true;
+                }
+            return false;
+        }
+
         private void LoadData(DataTable table)
         {
             DataSetOPC file = new DataSetOPC();
@@ -75,16 +89,31 @@ namespace Advantech.CompOPC
         public bool UpdateData_Folders() { return UpdateData(dataSet.Folders); }
         public bool UpdateData_DataItemsRoot() { return UpdateData(dataSet.DataItemsRoot); }
         public bool UpdateData_DataItems() { return UpdateData(dataSet.DataItems); }
-        public bool UpdateData_Conversions() { return UpdateData(dataSet.Conversions); }
+        public bool UpdateData_Conversions()
+        {
+            return !InUse(dataSet.Conversions, dataSet.DataItems, "Conversion")
+                && !InUse(dataSet.Conversions, dataSet.DataItemsRoot, "Conversion") && UpdateData(dataSet.Conversions);
+        }
         public bool UpdateData_SimulatoinSignals() { return UpdateData(dataSet.SimulationSignals); }
-        public bool UpdateData_DeviceParameters() { return UpdateData(dataSet.DeviceParameters); }
+        public bool UpdateData_DeviceParameters()
+        {
+            return !InUse(dataSet.DeviceParameters, dataSet.Devices, "Parameters") && UpdateData(dataSet.DeviceParameters);
+        }
         public bool UpdateData_LimitAlarmDefinitions() { return UpdateData(dataSet.LimitAlarmDefinitions); }
         public bool UpdateData_DigitalAlarmDefinitions() { return UpdateData(dataSet.DigitalAlarmDefinitions); }
-        public bool UpdateData_Template1FoldersRoot() { return UpdateData(dataSet.Template1FoldersRoot); }
+        public bool UpdateData_Template1FoldersRoot()
+        {
+            return !InUse(dataSet.Template1FoldersRoot, dataSet.Devices, "TemplateIDSimple")
+                && !InUse(dataSet.Template1FoldersRoot, dataSet.Folders, "TemplateIDSimple") && UpdateData(dataSet.Template1FoldersRoot);
+        }
         public bool UpdateData_Template1Folders() { return UpdateData(dataSet.Template1Folders); }
         public bool UpdateData_Template1DataItemsRoot() { return UpdateData(dataSet.Template1DataItemsRoot); }
         public bool UpdateData_Template1DataItems() { return UpdateData(dataSet.Template1DataItems); }
-        public bool UpdateData_Template2FoldersRoot() { return UpdateData(dataSet.Template2FoldersRoot); }
+        public bool UpdateData_Template2FoldersRoot()
+        {
+            return !InUse(dataSet.Template2FoldersRoot, dataSet.Devices, "TemplateIDParam")
+                && !InUse(dataSet.Template2FoldersRoot, dataSet.Folders, "TemplateIDParam") && UpdateData(dataSet.Template2FoldersRoot);
+        }
         public bool UpdateData_Template2Folders() { return UpdateData(dataSet.Template2Folders); }
         public bool UpdateData_Template2DataItemsRoot() { return UpdateData(dataSet.Template2DataItemsRoot); }
         public bool UpdateData_Template2DataItems() { return UpdateData(dataSet.Template2DataItems); }

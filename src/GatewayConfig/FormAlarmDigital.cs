@@ -503,7 +503,7 @@ namespace AdamOPC
 
                     if (m_compMDB.UpdateData_DigitalAlarmDefinitions())
                     {
-                        m_compMDB.AddSequenceNum("$Conversions");
+                        m_compMDB.AddSequenceNum("$DigitalAlarmDefinitions");
                         m_compMDB.UpdateData_IDSequences();
 
                         IsModifiedState(false);

@@ -1,3 +1,5 @@
+using System;
+using System.Data;
 using System.Linq;
 using Advantech.CompOPC;
 using Xunit;
@@ -42,6 +44,33 @@ namespace AdamOPC.Tests
 
             DataSetOPC ds = new CompMDB(file).dataSet;
             Assert.Equal(0, ds.Devices.Count + ds.Folders.Count + ds.DataItems.Count + ds.DataItemsRoot.Count);
+        }
+
+        // A record still used by a device, folder or item: its delete is refused and undone, in memory and file.
+        [Theory]
+        [InlineData("Conversions", "DataItemsRoot", "Conversion")]
+        [InlineData("DeviceParameters", "Devices", "Parameters")]
+        [InlineData("Template1FoldersRoot", "Folders", "TemplateIDSimple")]
+        [InlineData("Template2FoldersRoot", "Devices", "TemplateIDParam")]
+        public void DeletingARecordInUseIsRefused(string table, string users, string column)
+        {
+            string file = Config.Sample();
+            CompMDB mdb = new CompMDB(file);
+            DataRow row = mdb.dataSet.Tables[table].NewRow();
+            foreach (DataColumn c in row.Table.Columns)
+                row[c] = Convert.ChangeType(0, c.DataType);
+            row["ID"] = 5;
+            row["Name"] = "Used";
+            mdb.dataSet.Tables[table].Rows.Add(row);
+            mdb.dataSet.Tables[users].Rows[0][column] = 5;
+            mdb.dataSet.WriteXml(file);
+            mdb.dataSet.AcceptChanges();
+
+            row.Delete();
+            Assert.False((bool)typeof(CompMDB).GetMethod("UpdateData_" + table).Invoke(mdb, null));
+
+            Assert.Equal(DataRowState.Unchanged, row.RowState);
+            Assert.Equal("Used", new CompMDB(file).dataSet.Tables[table].Rows.Find(5)["Name"]);
         }
 
         [Fact]

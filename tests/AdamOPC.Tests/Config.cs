@@ -15,7 +15,7 @@ namespace AdamOPC.Tests
         }
 
         // Port COM1 holding device Dev1, which holds folder F1 with folder F2 (holding Item1 at 10)
-        // and RootItem at 20; conversion Conv1.
+        // and RootItem at 20; conversion Conv1, which Item1 uses.
         public static string Sample()
         {
             string file = Copy();
@@ -25,7 +25,7 @@ namespace AdamOPC.Tests
             ds.Devices.Rows.Add(1, 1, "Dev1", 1, false, 1, 8, null, 1000, 1000, 3, 60000, 160, 5, false, null, false, null, 0);
             ds.Folders.Rows.Add(1, 1, null, "F1", 1, false, false, null, false, null, 0);
             ds.Folders.Rows.Add(2, 1, 1, "F2", 2, false, false, null, false, null, 0);
-            ds.DataItems.Rows.Add(1, 2, "Item1", 1, false, null, 10, 4, 1);
+            ds.DataItems.Rows.Add(1, 2, "Item1", 1, true, 1, 10, 4, 1);
             ds.DataItemsRoot.Rows.Add(1, 1, "RootItem", 1, false, null, 20, 4, 1);
             ds.Conversions.Rows.Add(1, 1, "Conv1", 1, 1, 1, 100, 0, 10000, 0, 100, 0);
             foreach (DataSetOPC.IDSequencesRow seq in ds.IDSequences)

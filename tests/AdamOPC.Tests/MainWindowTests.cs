@@ -154,8 +154,10 @@ namespace AdamOPC.Tests
                 UI.Set(main, "txtMessageBody", "Door open");
                 UI.Click(main, "btnApply");
 
-                DataSetOPC.DigitalAlarmDefinitionsRow row = Reread(file).DigitalAlarmDefinitions.Cast<DataSetOPC.DigitalAlarmDefinitionsRow>().Single();
+                DataSetOPC ds = Reread(file);
+                DataSetOPC.DigitalAlarmDefinitionsRow row = ds.DigitalAlarmDefinitions.Cast<DataSetOPC.DigitalAlarmDefinitionsRow>().Single();
                 Assert.Equal(new object[] { "NewDigitalAlarmDefinition", "Door open", 5.0 }, new object[] { row.Name, row.MessageBody, row.UpdateRate });
+                Assert.Equal(new[] { 3, 1 }, new[] { ds.IDSequences.FindBySeqName("$DigitalAlarmDefinitions").ID, ds.IDSequences.FindBySeqName("$Conversions").ID });
                 TreeNode node = Children(UI.Tree(main).Nodes[4]).Single();
                 Assert.Equal(new object[] { row.ID, 36 }, new object[] { node.Tag, node.ImageIndex });
                 Assert.Empty(UI.Messages);
@@ -176,6 +178,7 @@ namespace AdamOPC.Tests
                 UI.Click(main, "btnApply");
                 UI.Set(main, "txtDescription", "parameterized one");
                 UI.Click(main, "btnApply");
+                UI.Select(main, "Address Space");
 
                 DataSetOPC ds = Reread(file);
                 Assert.Equal("NewSimpleTemplate simple one", ds.Template1FoldersRoot.Cast<DataSetOPC.Template1FoldersRootRow>().Single().Name + " " + ds.Template1FoldersRoot.Cast<DataSetOPC.Template1FoldersRootRow>().Single().Description);
@@ -200,6 +203,24 @@ namespace AdamOPC.Tests
                 Assert.Empty(UI.Tree(main).Nodes[0].Nodes);
                 Assert.Empty(UI.Find<ListView>(main, "listView").Items);
                 Assert.Equal(new[] { "1 items have successfully deleted!" }, UI.Messages);
+            }
+        }
+
+        [Fact]
+        public void DeletingAConversionThatADataItemUsesIsRefused()
+        {
+            string file = Config.Sample();
+            using (FormMain main = UI.Open(file))
+            {
+                UI.Select(main, "Conversions");
+                UI.Find<ListView>(main, "listView").Items[0].Selected = true;
+                UI.Menu(main, "Delete");
+
+                DataSetOPC ds = Reread(file);
+                Assert.Equal("Conv1", ds.Conversions.FindByID(1).Name);
+                Assert.Equal(1, ds.DataItems.FindByID(1).Conversion);
+                Assert.Equal(new[] { "Conv1" }, Children(UI.Select(main, "Conversions")).Select(n => n.Text));
+                Assert.Equal(new[] { "Failed to delete. Can not set the configuration of database!\n Please check if any devices, folders, or dataitems use the selected items." }, UI.Messages);
             }
         }
 
