@@ -88,6 +88,8 @@ namespace AdamOPC
             Text = "ADAM Modbus RTU OPC Configurator";
             splitMain.SplitterDistance = 280;
             splitRight.SplitterDistance = 500;
+            AutoScaleDimensions = new SizeF(6F, 12F);   // as the forms it shows, so it grows with them at a larger font
+            AutoScaleMode = AutoScaleMode.Font;
         }
 
         private void RefreshTreeView()

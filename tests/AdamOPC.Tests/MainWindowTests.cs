@@ -132,6 +132,7 @@ namespace AdamOPC.Tests
             {
                 UI.Menu(main, "New Device Parameters");
                 UI.Click(main, "btnApply");
+                Assert.True(UI.Shows(main, UI.Find<Button>(main, "btnApply")));
                 UI.Find<NumericUpDown>(main, "numUD_ReadCoil").Value = 64;
                 UI.Find<CheckBox>(main, "chbxWordSwap").Checked = true;
                 UI.Click(main, "btnApply");

@@ -84,6 +84,12 @@ namespace AdamOPC.Tests
             return null;
         }
 
+        // Whether the control lies whole inside the window's client area, where the user can reach it.
+        public static bool Shows(Form window, Control c)
+        {
+            return window.ClientRectangle.Contains(window.RectangleToClient(c.RectangleToScreen(c.ClientRectangle)));
+        }
+
         public static void Click(Control root, string name)
         {
             Find<Button>(root, name).PerformClick();

@@ -50,6 +50,7 @@ namespace AdamOPC.Tests
             using (FormMain main = UI.Open(file))
             {
                 UI.Select(main, "Address Space", "COM1");
+                bool bLaidOutWhole = false;
                 UI.OnDialog<FormDeviceWizard>(w =>
                 {
                     UI.Find<ComboBox>(w, "cbxDeviceType").SelectedItem = "ADAM-5000";
@@ -60,6 +61,8 @@ namespace AdamOPC.Tests
                     slots.SelectedNode = slots.Nodes[0].Nodes[0];
                     Application.DoEvents();
                     Form5XXXAIO_Mod page = UI.Child<Form5XXXAIO_Mod>(w);
+                    bLaidOutWhole = UI.Shows(w, UI.Find<Button>(page, "btnConfChecked"))
+                        && UI.Find<GroupBox>(page, "gbxInfo").Top >= UI.Find<GroupBox>(page, "gbxConv").Bottom;
                     UI.Set(page, "txtName", "AnalogIn");
                     UI.Click(page, "btnConfName");
                     UI.Find<NumericUpDown>(page, "numUpDownAddr").Value = 100;
@@ -83,6 +86,7 @@ namespace AdamOPC.Tests
                 Assert.Equal(string.Join(" ", Enumerable.Range(0, 16).Select(j => "DI_" + j + ":0x" + (17 + j))), Items(digital));
                 Assert.Equal(new[] { "AnalogIn", "S1_P_5051" }, UI.Select(main, "Address Space", "COM1", "ADAM_5000").Nodes.Cast<TreeNode>().Select(n => n.Text));
                 Assert.Equal(8, UI.Select(main, "Address Space", "COM1", "ADAM_5000", "AnalogIn").Nodes.Count);
+                Assert.True(bLaidOutWhole);
             }
         }
 
@@ -107,6 +111,33 @@ namespace AdamOPC.Tests
                 Assert.True(bStillOnTheSettings);
                 Assert.Equal(new[] { "Value in field 'Name' is require." }, UI.Messages);
                 Assert.Equal(1, new CompMDB(file).dataSet.Devices.Count);
+            }
+        }
+
+        [Fact]
+        public void ADeviceNameThePortAlreadyHasIsRefused()
+        {
+            string file = Config.Sample();
+            using (FormMain main = UI.Open(file))
+            {
+                UI.Select(main, "Address Space", "COM1");
+                bool bStillOpen = false;
+                UI.OnDialog<FormDeviceWizard>(w =>
+                {
+                    UI.Find<ComboBox>(w, "cbxModule").SelectedItem = "Adam4050";
+                    UI.Click(w, "btnNext");
+                    UI.Set(w, "txtName", "Dev1");
+                    UI.Click(w, "btnNext");
+                    UI.Click(w, "btnFinish");
+                    bStillOpen = w.Visible;
+                    UI.Click(w, "btnCancel");
+                });
+                UI.Menu(main, "Device Wizard...");
+
+                Assert.True(bStillOpen);
+                Assert.Equal(new[] { "Can't insert Device '\\\\Address Space\\COM1\\Dev1'. Device with the name you specified already exists. Specify a different Device name." }, UI.Messages);
+                DataSetOPC ds = new CompMDB(file).dataSet;
+                Assert.Equal(new[] { 1, 1 }, new[] { ds.Devices.Count, ds.DataItemsRoot.Count });
             }
         }
 

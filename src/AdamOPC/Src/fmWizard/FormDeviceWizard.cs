@@ -34,6 +34,7 @@ namespace AdamOPC.FormWizard
             treeView = i_treeView;
             m_PortNode = treeView.SelectedNode;
 
+            SuspendLayout();
             Text = "Device Wizard";
             ClientSize = new Size(660, 405);
             FormBorderStyle = FormBorderStyle.FixedDialog;
@@ -45,6 +46,9 @@ namespace AdamOPC.FormWizard
             AddButton(btnFinish, "btnFinish", "Finish", 480, new EventHandler(btnFinish_Click));
             AddButton(btnCancel, "btnCancel", "Cancel", 570, null);
             btnCancel.DialogResult = DialogResult.Cancel;
+            AutoScaleDimensions = new SizeF(6F, 12F);   // as the pages, so it grows with them at a larger font
+            AutoScaleMode = AutoScaleMode.Font;
+            ResumeLayout(false);
 
             formChooseType = new FormChooseType(ref m_WD);
             formDeviceSetting = new FormDeviceSetting(ref m_WD);
@@ -120,6 +124,13 @@ namespace AdamOPC.FormWizard
                 return;
             if (m_Step == Step_ActiveForm.f5kSlots && !form5kSlots.UpdateParameters())
                 return;
+            foreach (DataSetOPC.DevicesRow row in m_compMDB.dataSet.Devices)
+                if (row.ParentID == (int)m_PortNode.Tag && row.Name == m_WD.m_strDvzName)
+                {
+                    MessageBox.Show("Can't insert Device '\\\\" + m_PortNode.FullPath + "\\" + m_WD.m_strDvzName +
+                        "'. Device with the name you specified already exists. Specify a different Device name.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                    return;
+                }
             Finish();
             DialogResult = DialogResult.OK;
         }
