@@ -59,16 +59,17 @@ namespace Advantech.CompOPC
             }
         }
 
-        // A deleted row of table still used through column of users: the delete is refused and the data set
-        // put back as the file holds it.
-        private bool InUse(DataTable table, DataTable users, string column)
+        // A deleted row of table still used through the column of one of the users: the delete is refused and
+        // the data set put back as the file holds it.
+        private bool InUse(DataTable table, string column, params DataTable[] users)
         {
             foreach (DataRow row in table.Select(null, null, DataViewRowState.Deleted))
-                if (users.Select(column + " = " + row["ID", DataRowVersion.Original]).Length > 0)
-                {
-                    dataSet.RejectChanges();
-                    return true;
-                }
+                foreach (DataTable user in users)
+                    if (user.Select(column + " = " + row["ID", DataRowVersion.Original]).Length > 0)
+                    {
+                        dataSet.RejectChanges();
+                        return true;
+                    }
             return false;
         }
 
@@ -91,28 +92,25 @@ namespace Advantech.CompOPC
         public bool UpdateData_DataItems() { return UpdateData(dataSet.DataItems); }
         public bool UpdateData_Conversions()
         {
-            return !InUse(dataSet.Conversions, dataSet.DataItems, "Conversion")
-                && !InUse(dataSet.Conversions, dataSet.DataItemsRoot, "Conversion") && UpdateData(dataSet.Conversions);
+            return !InUse(dataSet.Conversions, "Conversion", dataSet.DataItems, dataSet.DataItemsRoot) && UpdateData(dataSet.Conversions);
         }
         public bool UpdateData_SimulatoinSignals() { return UpdateData(dataSet.SimulationSignals); }
         public bool UpdateData_DeviceParameters()
         {
-            return !InUse(dataSet.DeviceParameters, dataSet.Devices, "Parameters") && UpdateData(dataSet.DeviceParameters);
+            return !InUse(dataSet.DeviceParameters, "Parameters", dataSet.Devices) && UpdateData(dataSet.DeviceParameters);
         }
         public bool UpdateData_LimitAlarmDefinitions() { return UpdateData(dataSet.LimitAlarmDefinitions); }
         public bool UpdateData_DigitalAlarmDefinitions() { return UpdateData(dataSet.DigitalAlarmDefinitions); }
         public bool UpdateData_Template1FoldersRoot()
         {
-            return !InUse(dataSet.Template1FoldersRoot, dataSet.Devices, "TemplateIDSimple")
-                && !InUse(dataSet.Template1FoldersRoot, dataSet.Folders, "TemplateIDSimple") && UpdateData(dataSet.Template1FoldersRoot);
+            return !InUse(dataSet.Template1FoldersRoot, "TemplateIDSimple", dataSet.Devices, dataSet.Folders) && UpdateData(dataSet.Template1FoldersRoot);
         }
         public bool UpdateData_Template1Folders() { return UpdateData(dataSet.Template1Folders); }
         public bool UpdateData_Template1DataItemsRoot() { return UpdateData(dataSet.Template1DataItemsRoot); }
         public bool UpdateData_Template1DataItems() { return UpdateData(dataSet.Template1DataItems); }
         public bool UpdateData_Template2FoldersRoot()
         {
-            return !InUse(dataSet.Template2FoldersRoot, dataSet.Devices, "TemplateIDParam")
-                && !InUse(dataSet.Template2FoldersRoot, dataSet.Folders, "TemplateIDParam") && UpdateData(dataSet.Template2FoldersRoot);
+            return !InUse(dataSet.Template2FoldersRoot, "TemplateIDParam", dataSet.Devices, dataSet.Folders) && UpdateData(dataSet.Template2FoldersRoot);
         }
         public bool UpdateData_Template2Folders() { return UpdateData(dataSet.Template2Folders); }
         public bool UpdateData_Template2DataItemsRoot() { return UpdateData(dataSet.Template2DataItemsRoot); }
