@@ -208,6 +208,28 @@ namespace AdamOPC.Tests
         }
 
         [Fact]
+        public void CancelMidwayTakesFromTheTreeOnlyThePortsDeleted()
+        {
+            string file = Config.Sample();
+            CompMDB mdb = new CompMDB(file);
+            for (int i = 2; i <= 30; i++)
+                mdb.dataSet.Ports.Rows.Add(i, i, "COM" + i, 1, false, 1, @"\\.\COM" + i, 9600, 8, false, false, 0, 0, 0);
+            mdb.UpdateData_Ports();
+            using (FormMain main = UI.Open(file))
+            {
+                UI.Select(main, "Address Space");
+                foreach (ListViewItem item in UI.Find<ListView>(main, "listView").Items)
+                    item.Selected = true;
+                UI.OnDialog<FormDeleting>(f => UI.Click(f, "btnCancel"));
+                UI.Menu(main, "Delete");
+
+                string[] left = Reread(file).Ports.Cast<DataSetOPC.PortsRow>().Select(p => p.Name).ToArray();
+                Assert.NotEmpty(left);
+                Assert.Equal(left, Children(UI.Tree(main).Nodes[0]).Select(n => n.Text));
+            }
+        }
+
+        [Fact]
         public void DeletingAConversionThatADataItemUsesIsRefused()
         {
             string file = Config.Sample();
@@ -254,6 +276,31 @@ namespace AdamOPC.Tests
                 Assert.Equal(new[] { "Dev1", "Copy0", "Copy1", "Copy2" }, Children(UI.Select(main, "Address Space", "COM1")).Select(n => n.Text));
                 Assert.Equal(new[] { "F1", "RootItem" }, Children(UI.Select(main, "Address Space", "COM1", "Copy2")).Select(n => n.Text));
                 Assert.Equal(new[] { "15 items have successfully inserted!" }, UI.Messages);
+            }
+        }
+
+        [Fact]
+        public void MultiplyStopsAtTheFirstCopyThatCantBeWritten()
+        {
+            string file = Config.Sample();
+            using (FormMain main = UI.Open(file))
+            {
+                System.IO.File.Delete(file);
+                System.IO.Directory.CreateDirectory(file);
+                UI.Select(main, "Address Space", "COM1", "Dev1");
+                UI.OnDialog<FormMultiplyItems>(f =>
+                {
+                    UI.Find<NumericUpDown>(f, "numUD_NumItems").Value = 3;
+                    UI.Click(f, "btnOK");
+                });
+                UI.Menu(main, "Multiply...");
+                for (int i = 0; i < 20; i++)
+                {
+                    System.Threading.Thread.Sleep(10);
+                    Application.DoEvents();
+                }
+
+                Assert.Equal(new[] { "Failed to add new Devices.", "Failed to multiply the items." }, UI.Messages);
             }
         }
 

@@ -57,7 +57,7 @@ namespace AdamOPC.Tests
                 {
                     s_Handled.Add(f);
                     Action<Form> action = s_Dialogs[f.GetType().Name];
-                    f.BeginInvoke(new Action(() => action(f)));   // out of the tick, so the timer answers its message boxes
+                    f.BeginInvoke(new Action(() => { try { action(f); } finally { if (f.Visible) f.Close(); } }));   // out of the tick, so the timer answers its message boxes; a dialog left open by a fault closes
                 }
             }
         }

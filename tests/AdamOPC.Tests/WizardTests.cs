@@ -44,6 +44,34 @@ namespace AdamOPC.Tests
         }
 
         [Fact]
+        public void AModuleChosenAfterBackingOutOfTheDigitalPageGetsOnlyItsOwnItems()
+        {
+            string file = Config.Sample();
+            using (FormMain main = UI.Open(file))
+            {
+                UI.Select(main, "Address Space", "COM1");
+                UI.OnDialog<FormDeviceWizard>(w =>
+                {
+                    UI.Find<ComboBox>(w, "cbxModule").SelectedItem = "Adam4050";
+                    UI.Click(w, "btnNext");
+                    UI.Click(w, "btnNext");
+                    UI.Click(w, "btnBack");
+                    UI.Click(w, "btnBack");
+                    UI.Find<ComboBox>(w, "cbxModule").SelectedItem = "Adam4017";
+                    UI.Click(w, "btnNext");
+                    UI.Click(w, "btnFinish");
+                });
+                UI.Menu(main, "Device Wizard...");
+
+                DataSetOPC ds = new CompMDB(file).dataSet;
+                DataSetOPC.DevicesRow device = ds.Devices.Cast<DataSetOPC.DevicesRow>().Single(d => d.Name == "ADAM_4017");
+                Assert.Equal(string.Join(" ", Enumerable.Range(0, 8).Select(j => "AI_" + j + ":4x" + (1 + j))),
+                    Items(ds.DataItemsRoot.Cast<DataSetOPC.DataItemsRootRow>().Where(i => i.ParentID == device.ID)));
+                Assert.Empty(UI.Messages);
+            }
+        }
+
+        [Fact]
         public void AnAdam5000EndsAsADeviceWithAFolderPerSlotHoldingItsItems()
         {
             string file = Config.Sample();

@@ -352,7 +352,7 @@ namespace AdamOPC
                 timer1.Enabled = false;
                 
                 treeView.BeginUpdate();
-                for (int i = 0; i < listView.SelectedItems.Count; i++)
+                for (int i = 0; i < m_cntDel; i++)
                 {
                     for (int j = 0; j < treeView.SelectedNode.Nodes.Count; j++)
                     {

@@ -210,7 +210,7 @@ namespace AdamOPC.FormWizard
             }
             else
             {
-                if (form4XXXDIO_Mod != null)
+                if (m_Step == Step_ActiveForm.f4XXXDIO_Mod)
                     foreach (ListViewItem channel in ((ListView)form4XXXDIO_Mod.Controls.Find("listViewInfo", true)[0]).Items)
                         AddItem(ds.DataItemsRoot, deviceNode, channel, 0);
 

@@ -1700,7 +1700,7 @@ namespace AdamOPC
             if (m_cntAdd < m_DataMultiply.NumItems)
             {
 				CopyProcessSingle(m_cntAdd++);
-                timer1.Enabled = true;
+                timer1.Enabled = Visible;   // a failed copy has closed the form
             }
             else
             {
