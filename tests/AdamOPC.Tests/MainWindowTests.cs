@@ -230,6 +230,33 @@ namespace AdamOPC.Tests
         }
 
         [Fact]
+        public void CancelMidwayOnARefusedDeleteDeletesNoMore()
+        {
+            string file = Config.Sample();
+            CompMDB mdb = new CompMDB(file);
+            for (int i = 2; i <= 5; i++)
+                mdb.dataSet.Conversions.Rows.Add(i, i, "Conv" + i, 1, 1, 1, 100, 0, 10000, 0, 100, 0);
+            mdb.UpdateData_Conversions();
+            using (FormMain main = UI.Open(file))
+            {
+                UI.Select(main, "Conversions");
+                foreach (ListViewItem item in UI.Find<ListView>(main, "listView").Items)
+                    item.Selected = true;
+                UI.OnDialog<FormDeleting>(f =>
+                {
+                    while (UI.Find<ProgressBar>(f, "pgBar").Value < 1)
+                        Application.DoEvents();
+                    UI.Click(f, "btnCancel");
+                });
+                UI.Menu(main, "Delete");
+
+                Assert.Equal(5, Reread(file).Conversions.Count);
+                Assert.Equal(5, UI.Select(main, "Conversions").Nodes.Count);
+                Assert.Equal(new[] { "Failed to delete. Can not set the configuration of database!\n Please check if any devices, folders, or dataitems use the selected items." }, UI.Messages);
+            }
+        }
+
+        [Fact]
         public void DeletingAConversionThatADataItemUsesIsRefused()
         {
             string file = Config.Sample();

@@ -15,6 +15,7 @@ namespace AdamOPC.Tests
         public static DialogResult Answer = DialogResult.No;
         static Dictionary<string, Action<Form>> s_Dialogs = new Dictionary<string, Action<Form>>();
         static HashSet<Form> s_Handled = new HashSet<Form>();
+        static Dictionary<Form, DateTime> s_Shown = new Dictionary<Form, DateTime>();
         static Timer s_Timer;
 
         public static FormMain Open(string file)
@@ -49,6 +50,10 @@ namespace AdamOPC.Tests
                     continue;
                 if (f.GetType().Name == "MessageBoxForm")
                 {
+                    if (!s_Shown.ContainsKey(f))
+                        s_Shown[f] = DateTime.Now;
+                    if (DateTime.Now - s_Shown[f] < TimeSpan.FromMilliseconds(100))   // a user reads it a while, the program going on behind it
+                        continue;
                     s_Handled.Add(f);
                     Messages.Add((string)Field(f, "msgbox_text"));
                     f.DialogResult = (MessageBoxButtons)Field(f, "msgbox_buttons") == MessageBoxButtons.YesNo ? Answer : DialogResult.OK;

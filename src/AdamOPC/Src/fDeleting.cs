@@ -339,6 +339,7 @@ namespace AdamOPC
             string sErr;
             string sTitle;
 
+            timer1.Enabled = false;
             if (DeleteOneSucceed(listView.SelectedItems[0].ImageIndex, treeView.SelectedNode.ImageIndex) == false)
             {
                 sErr = "Failed to delete. Can not set the configuration of database!\n Please check if any devices, folders, or dataitems use the selected items.";
@@ -349,8 +350,6 @@ namespace AdamOPC
                 
             else
             {
-                timer1.Enabled = false;
-                
                 treeView.BeginUpdate();
                 for (int i = 0; i < m_cntDel; i++)
                 {
