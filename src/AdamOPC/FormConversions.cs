@@ -844,9 +844,9 @@ namespace AdamOPC
         {
             if (m_bIsModified)
             {
-                string strMassage = "The data has been changed.\nDo you want to save the changes?";
+                string strMessage = "The data has been changed.\nDo you want to save the changes?";
                 string strTitle = "Confirm";
-                if (MessageBox.Show(strMassage, strTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                if (MessageBox.Show(strMessage, strTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     if (m_IsNew)
                         NewOne();

@@ -208,7 +208,7 @@ namespace AdamOPC
             }
             else if (imgIdx == (int)ImgList_TreeView.Simulation)
             {
-                bResult         = m_compMDB.UpdateData_SimulatoinSignals();
+                bResult         = m_compMDB.UpdateData_SimulationSignals();
             }
             else if (imgIdx == (int)ImgList_TreeView.Template1FoldersRoot)
             {

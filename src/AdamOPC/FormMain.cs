@@ -66,7 +66,7 @@ namespace AdamOPC
             menuEdit.DropDownItems.Add("New Folder", null, delegate { NewNode(SelectedNodeOf(ImgList_TreeView.Devices, ImgList_TreeView.FolderClose), ImgList_TreeView.NewFolder, "NewFolder"); });
             menuEdit.DropDownItems.Add("New Conversion", null, delegate { NewNode(treeView.Nodes[(int)Idx_TreeView.Conversions], ImgList_TreeView.NewConversion, "NewConversion"); });
             menuEdit.DropDownItems.Add("New Device Parameters", null, delegate { NewNode(treeView.Nodes[(int)Idx_TreeView.DeviceParameters], ImgList_TreeView.NewDeviceParameters, "NewDeviceParameters"); });
-            menuEdit.DropDownItems.Add("New Simulation Signal", null, delegate { NewNode(treeView.Nodes[(int)Idx_TreeView.SimulationSingals], ImgList_TreeView.NewSimulationSignal, "NewSignal"); });
+            menuEdit.DropDownItems.Add("New Simulation Signal", null, delegate { NewNode(treeView.Nodes[(int)Idx_TreeView.SimulationSignals], ImgList_TreeView.NewSimulationSignal, "NewSignal"); });
             menuEdit.DropDownItems.Add("New Digital Alarm", null, delegate { NewNode(treeView.Nodes[(int)Idx_TreeView.AlarmDefinitions], ImgList_TreeView.NewAlarmDigital, "NewDigitalAlarmDefinition"); });
             menuEdit.DropDownItems.Add("New Simple Template", null, delegate { NewNode(treeView.Nodes[(int)Idx_TreeView.Templates], ImgList_TreeView.NewTemplate1Root, "NewSimpleTemplate"); });
             menuEdit.DropDownItems.Add("New Parameterized Template", null, delegate { NewNode(treeView.Nodes[(int)Idx_TreeView.Templates], ImgList_TreeView.NewTemplate2Root, "NewParameterizedTemplate"); });

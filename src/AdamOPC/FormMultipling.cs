@@ -81,7 +81,7 @@ namespace AdamOPC
             SetBarFinish();
         }
 
-        private bool Copy_Ports(string i_strName, TreeNode i_tBaseNose, int i_iSourceID)
+        private bool Copy_Ports(string i_strName, TreeNode i_tBaseNode, int i_iSourceID)
         {
             System.Threading.Thread.Sleep(1);
 
@@ -125,7 +125,7 @@ namespace AdamOPC
                 tTipNode.Tag = dr.ID;
                 tTipNode.ImageIndex = 1;
                 tTipNode.SelectedImageIndex = 1;
-                i_tBaseNose.Nodes.Add(tTipNode);
+                i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
             else
@@ -144,7 +144,7 @@ namespace AdamOPC
                 for (int iCol = 0; iCol < rows2.Length; iCol++)
                 {
                     DevicesRow dr2 = (DevicesRow)rows2[iCol];
-                    if (Copy_Devices(dr2.Name, i_tBaseNose.LastNode, dr2.ID) == false)
+                    if (Copy_Devices(dr2.Name, i_tBaseNode.LastNode, dr2.ID) == false)
                         return false;
                 }
             }
@@ -152,7 +152,7 @@ namespace AdamOPC
             return true;
         }
 
-        private bool Copy_Devices(string i_strName, TreeNode i_tBaseNose, int i_iSourceID)
+        private bool Copy_Devices(string i_strName, TreeNode i_tBaseNode, int i_iSourceID)
         {
             System.Threading.Thread.Sleep(1);
 
@@ -176,7 +176,7 @@ namespace AdamOPC
             }
 
             dr.ID = m_compMDB.GetSequenceNum(strTableName);
-            dr.ParentID = (int)i_tBaseNose.Tag;
+            dr.ParentID = (int)i_tBaseNode.Tag;
             m_compMDB.AddSequenceNum(strTableName);
 
             dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
@@ -197,7 +197,7 @@ namespace AdamOPC
                 tTipNode.Tag = dr.ID;
                 tTipNode.ImageIndex = 3;
                 tTipNode.SelectedImageIndex = 3;
-                i_tBaseNose.Nodes.Add(tTipNode);
+                i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
             else
@@ -219,7 +219,7 @@ namespace AdamOPC
                     FoldersRow dr2 = (FoldersRow)rows2[iCol];
                     if (dr2.IsRecursiveParentIDNull() == true)
                     {
-                        if (Copy_Folders(dr2.Name, i_tBaseNose.LastNode, dr2.ID, i_iSourceID) == false)
+                        if (Copy_Folders(dr2.Name, i_tBaseNode.LastNode, dr2.ID, i_iSourceID) == false)
                             return false;
                     }
                 }
@@ -229,7 +229,7 @@ namespace AdamOPC
                 for (int iCol = 0; iCol < rows3.Length; iCol++)
                 {
                     DataItemsRootRow dr3 = (DataItemsRootRow)rows3[iCol];
-                    if (Copy_DataItemsRoot(dr3.Name, i_tBaseNose.LastNode, dr3.ID, dr3.StartingAddress) == false)
+                    if (Copy_DataItemsRoot(dr3.Name, i_tBaseNode.LastNode, dr3.ID, dr3.StartingAddress) == false)
                         return false;
                 }
             }
@@ -237,7 +237,7 @@ namespace AdamOPC
             return true;
         }
 
-        private bool Copy_Folders(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_SourceDeviceParentID)
+        private bool Copy_Folders(string i_strName, TreeNode i_tBaseNode, int i_iSourceID, int i_SourceDeviceParentID)
         {
             System.Threading.Thread.Sleep(1);
 
@@ -261,7 +261,7 @@ namespace AdamOPC
             }
 
             dr.ID = m_compMDB.GetSequenceNum(strTableName);
-            dr.ParentID = FindFoldersParentDeviceID(i_tBaseNose);
+            dr.ParentID = FindFoldersParentDeviceID(i_tBaseNode);
             m_compMDB.AddSequenceNum(strTableName);
 
             dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
@@ -274,7 +274,7 @@ namespace AdamOPC
 
             dt.AddFoldersRow(dr);
 
-            int cntInsert = i_tBaseNose.Nodes.Count;
+            int cntInsert = i_tBaseNode.Nodes.Count;
 
             if (m_compMDB.UpdateData_Folders() == true)
             {
@@ -285,16 +285,16 @@ namespace AdamOPC
                 tTipNode.ImageIndex = 4;
                 tTipNode.SelectedImageIndex = 5;
 
-                for (int iCol = 0; iCol < i_tBaseNose.Nodes.Count; iCol++)
+                for (int iCol = 0; iCol < i_tBaseNode.Nodes.Count; iCol++)
                 {
-                    if (tTipNode.ImageIndex != i_tBaseNose.Nodes[iCol].ImageIndex)
+                    if (tTipNode.ImageIndex != i_tBaseNode.Nodes[iCol].ImageIndex)
                     {
                         cntInsert = iCol;
                         break;
                     }
                 }
                 
-                i_tBaseNose.Nodes.Insert(cntInsert, tTipNode);
+                i_tBaseNode.Nodes.Insert(cntInsert, tTipNode);
 
                 treeView.EndUpdate();
             }
@@ -320,7 +320,7 @@ namespace AdamOPC
                     {
                         if (dr2.RecursiveParentID == i_iSourceID)
                         {
-                            if (Copy_Folders_Recursive(dr2.Name, i_tBaseNose.Nodes[cntInsert], dr2.ID, i_SourceDeviceParentID, dr.ParentID) == false)
+                            if (Copy_Folders_Recursive(dr2.Name, i_tBaseNode.Nodes[cntInsert], dr2.ID, i_SourceDeviceParentID, dr.ParentID) == false)
                                 return false;
                         }
                     }
@@ -331,7 +331,7 @@ namespace AdamOPC
                 for (int iCol = 0; iCol < rows3.Length; iCol++)
                 {
                     DataItemsRow dr3 = (DataItemsRow)rows3[iCol];
-                    if (Copy_DataItems(dr3.Name, i_tBaseNose.Nodes[cntInsert], dr3.ID, dr3.StartingAddress) == false)
+                    if (Copy_DataItems(dr3.Name, i_tBaseNode.Nodes[cntInsert], dr3.ID, dr3.StartingAddress) == false)
                         return false;
                 }
             }
@@ -349,7 +349,7 @@ namespace AdamOPC
             return FindFoldersParentDeviceID(tNode.Parent);
         }
 
-        private bool Copy_Folders_Recursive(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_SourceDeviceParentID, int i_TargetDeviceParentID)
+        private bool Copy_Folders_Recursive(string i_strName, TreeNode i_tBaseNode, int i_iSourceID, int i_SourceDeviceParentID, int i_TargetDeviceParentID)
         {
             System.Threading.Thread.Sleep(1);
 
@@ -374,7 +374,7 @@ namespace AdamOPC
 
             dr.ID = m_compMDB.GetSequenceNum(strTableName);
             dr.ParentID = i_TargetDeviceParentID;
-            dr.RecursiveParentID = (int)i_tBaseNose.Tag;
+            dr.RecursiveParentID = (int)i_tBaseNode.Tag;
             m_compMDB.AddSequenceNum(strTableName);
 
             dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
@@ -395,7 +395,7 @@ namespace AdamOPC
                 tTipNode.Tag = dr.ID;
                 tTipNode.ImageIndex = 4;
                 tTipNode.SelectedImageIndex = 5;
-                i_tBaseNose.Nodes.Add(tTipNode);
+                i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
             else
@@ -419,7 +419,7 @@ namespace AdamOPC
                     {
                         if (dr2.RecursiveParentID == i_iSourceID)
                         {
-                            if (Copy_Folders_Recursive(dr2.Name, i_tBaseNose.LastNode, dr2.ID, i_SourceDeviceParentID, i_TargetDeviceParentID) == false)
+                            if (Copy_Folders_Recursive(dr2.Name, i_tBaseNode.LastNode, dr2.ID, i_SourceDeviceParentID, i_TargetDeviceParentID) == false)
                                 return false;
                         }
                     }
@@ -430,7 +430,7 @@ namespace AdamOPC
                 for (int iCol = 0; iCol < rows3.Length; iCol++)
                 {
                     DataItemsRow dr3 = (DataItemsRow)rows3[iCol];
-                    if (Copy_DataItems(dr3.Name, i_tBaseNose.LastNode, dr3.ID, dr3.StartingAddress) == false)
+                    if (Copy_DataItems(dr3.Name, i_tBaseNode.LastNode, dr3.ID, dr3.StartingAddress) == false)
                         return false;
                 }
             }
@@ -438,7 +438,7 @@ namespace AdamOPC
             return true;
         }
 
-        private bool Copy_Conversions(string i_strName, TreeNode i_tBaseNose, int i_iSourceID)
+        private bool Copy_Conversions(string i_strName, TreeNode i_tBaseNode, int i_iSourceID)
         {
             System.Threading.Thread.Sleep(1);
 
@@ -482,7 +482,7 @@ namespace AdamOPC
                 tTipNode.Tag = dr.ID;
                 tTipNode.ImageIndex = 11;
                 tTipNode.SelectedImageIndex = 11;
-                i_tBaseNose.Nodes.Add(tTipNode);
+                i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
             else
@@ -497,7 +497,7 @@ namespace AdamOPC
             return true;
         }
 
-        private bool Copy_SimulationSignals(string i_strName, TreeNode i_tBaseNose, int i_iSourceID)
+        private bool Copy_SimulationSignals(string i_strName, TreeNode i_tBaseNode, int i_iSourceID)
         {
             System.Threading.Thread.Sleep(1);
 
@@ -533,7 +533,7 @@ namespace AdamOPC
 
             dt.AddSimulationSignalsRow(dr);
 
-            if (m_compMDB.UpdateData_SimulatoinSignals() == true)
+            if (m_compMDB.UpdateData_SimulationSignals() == true)
             {
                 // For porting
                 treeView.BeginUpdate();
@@ -541,7 +541,7 @@ namespace AdamOPC
                 tTipNode.Tag = dr.ID;
                 tTipNode.ImageIndex = 13;
                 tTipNode.SelectedImageIndex = 13;
-                i_tBaseNose.Nodes.Add(tTipNode);
+                i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
             else
@@ -556,7 +556,7 @@ namespace AdamOPC
             return true;
         }
 
-        private bool Copy_Template1FoldersRoot(string i_strName, TreeNode i_tBaseNose, int i_iSourceID)
+        private bool Copy_Template1FoldersRoot(string i_strName, TreeNode i_tBaseNode, int i_iSourceID)
         {
             System.Threading.Thread.Sleep(1);
 
@@ -592,7 +592,7 @@ namespace AdamOPC
 
             dt.AddTemplate1FoldersRootRow(dr);
 
-            int cntInsert = i_tBaseNose.Nodes.Count;
+            int cntInsert = i_tBaseNode.Nodes.Count;
 
             if (m_compMDB.UpdateData_Template1FoldersRoot() == true)
             {
@@ -603,16 +603,16 @@ namespace AdamOPC
                 tTipNode.ImageIndex = 15;
                 tTipNode.SelectedImageIndex = 15;
 
-                for (int iCol = 0; iCol < i_tBaseNose.Nodes.Count; iCol++)
+                for (int iCol = 0; iCol < i_tBaseNode.Nodes.Count; iCol++)
                 {
-                    if (tTipNode.ImageIndex != i_tBaseNose.Nodes[iCol].ImageIndex)
+                    if (tTipNode.ImageIndex != i_tBaseNode.Nodes[iCol].ImageIndex)
                     {
                         cntInsert = iCol;
                         break;
                     }
                 }
                 
-                i_tBaseNose.Nodes.Insert(cntInsert, tTipNode);
+                i_tBaseNode.Nodes.Insert(cntInsert, tTipNode);
 
                 treeView.EndUpdate();
             }
@@ -635,7 +635,7 @@ namespace AdamOPC
                     Template1FoldersRow dr2 = (Template1FoldersRow)rows2[iCol];
                     if (dr2.IsRecursiveParentIDNull() == true)
                     {
-                        if (Copy_Template1Folders(dr2.Name, i_tBaseNose.Nodes[cntInsert], dr2.ID, i_iSourceID) == false)
+                        if (Copy_Template1Folders(dr2.Name, i_tBaseNode.Nodes[cntInsert], dr2.ID, i_iSourceID) == false)
                             return false;
                     }
                 }
@@ -645,7 +645,7 @@ namespace AdamOPC
                 for (int iCol = 0; iCol < rows3.Length; iCol++)
                 {
                     Template1DataItemsRootRow dr3 = (Template1DataItemsRootRow)rows3[iCol];
-                    if (Copy_Template1DataItemsRoot(dr3.Name, i_tBaseNose.Nodes[cntInsert], dr3.ID, dr3.StartingAddress) == false)
+                    if (Copy_Template1DataItemsRoot(dr3.Name, i_tBaseNode.Nodes[cntInsert], dr3.ID, dr3.StartingAddress) == false)
                         return false;
                 }
             }
@@ -653,7 +653,7 @@ namespace AdamOPC
             return true;
         }
  
-        private bool Copy_Template2FoldersRoot(string i_strName, TreeNode i_tBaseNose, int i_iSourceID)
+        private bool Copy_Template2FoldersRoot(string i_strName, TreeNode i_tBaseNode, int i_iSourceID)
         {
             System.Threading.Thread.Sleep(1);
 
@@ -697,7 +697,7 @@ namespace AdamOPC
                 tTipNode.Tag = dr.ID;
                 tTipNode.ImageIndex = 16;
                 tTipNode.SelectedImageIndex = 16;
-                i_tBaseNose.Nodes.Add(tTipNode);
+                i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
             else
@@ -719,7 +719,7 @@ namespace AdamOPC
                     Template2FoldersRow dr2 = (Template2FoldersRow)rows2[iCol];
                     if (dr2.IsRecursiveParentIDNull() == true)
                     {
-                        if (Copy_Template2Folders(dr2.Name, i_tBaseNose.LastNode, dr2.ID, i_iSourceID) == false)
+                        if (Copy_Template2Folders(dr2.Name, i_tBaseNode.LastNode, dr2.ID, i_iSourceID) == false)
                             return false;
                     }
                 }
@@ -729,7 +729,7 @@ namespace AdamOPC
                 for (int iCol = 0; iCol < rows3.Length; iCol++)
                 {
                     Template2DataItemsRootRow dr3 = (Template2DataItemsRootRow)rows3[iCol];
-                    if (Copy_Template2DataItemsRoot(dr3.Name, i_tBaseNose.LastNode, dr3.ID, dr3.StartingAddressOffset) == false)
+                    if (Copy_Template2DataItemsRoot(dr3.Name, i_tBaseNode.LastNode, dr3.ID, dr3.StartingAddressOffset) == false)
                         return false;
                 }
             }
@@ -737,7 +737,7 @@ namespace AdamOPC
             return true;
         }
 
-        private bool Copy_Template1Folders(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_SourceDeviceParentID)
+        private bool Copy_Template1Folders(string i_strName, TreeNode i_tBaseNode, int i_iSourceID, int i_SourceDeviceParentID)
         {
             System.Threading.Thread.Sleep(1);
 
@@ -761,7 +761,7 @@ namespace AdamOPC
             }
 
             dr.ID = m_compMDB.GetSequenceNum(strTableName);
-            dr.ParentID = FindFoldersParentTemplate1RootID(i_tBaseNose);
+            dr.ParentID = FindFoldersParentTemplate1RootID(i_tBaseNode);
             m_compMDB.AddSequenceNum(strTableName);
 
             dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
@@ -774,7 +774,7 @@ namespace AdamOPC
 
             dt.AddTemplate1FoldersRow(dr);
 
-            int cntInsert = i_tBaseNose.Nodes.Count;
+            int cntInsert = i_tBaseNode.Nodes.Count;
 
             if (m_compMDB.UpdateData_Template1Folders() == true)
             {
@@ -785,16 +785,16 @@ namespace AdamOPC
                 tTipNode.ImageIndex = 17;
                 tTipNode.SelectedImageIndex = 18;
 
-                for (int iCol = 0; iCol < i_tBaseNose.Nodes.Count; iCol++)
+                for (int iCol = 0; iCol < i_tBaseNode.Nodes.Count; iCol++)
                 {
-                    if (tTipNode.ImageIndex != i_tBaseNose.Nodes[iCol].ImageIndex)
+                    if (tTipNode.ImageIndex != i_tBaseNode.Nodes[iCol].ImageIndex)
                     {
                         cntInsert = iCol;
                         break;
                     }
                 }
                 
-                i_tBaseNose.Nodes.Insert(cntInsert, tTipNode);
+                i_tBaseNode.Nodes.Insert(cntInsert, tTipNode);
 
                 treeView.EndUpdate();
             }
@@ -819,7 +819,7 @@ namespace AdamOPC
                     {
                         if (dr2.RecursiveParentID == i_iSourceID)
                         {
-                            if (Copy_Template1Folders_Recursive(dr2.Name, i_tBaseNose.Nodes[cntInsert], dr2.ID, i_SourceDeviceParentID, dr.ParentID) == false)
+                            if (Copy_Template1Folders_Recursive(dr2.Name, i_tBaseNode.Nodes[cntInsert], dr2.ID, i_SourceDeviceParentID, dr.ParentID) == false)
                                 return false;
                         }
                     }
@@ -830,7 +830,7 @@ namespace AdamOPC
                 for (int iCol = 0; iCol < rows3.Length; iCol++)
                 {
                     Template1DataItemsRow dr3 = (Template1DataItemsRow)rows3[iCol];
-                    if (Copy_Template1DataItems(dr3.Name, i_tBaseNose.Nodes[cntInsert], dr3.ID, dr3.StartingAddress) == false)
+                    if (Copy_Template1DataItems(dr3.Name, i_tBaseNode.Nodes[cntInsert], dr3.ID, dr3.StartingAddress) == false)
                         return false;
                 }
             }
@@ -848,7 +848,7 @@ namespace AdamOPC
             return FindFoldersParentTemplate1RootID(tNode.Parent);
         }
 
-        private bool Copy_Template1Folders_Recursive(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_SourceDeviceParentID, int i_TargetDeviceParentID)
+        private bool Copy_Template1Folders_Recursive(string i_strName, TreeNode i_tBaseNode, int i_iSourceID, int i_SourceDeviceParentID, int i_TargetDeviceParentID)
         {
             System.Threading.Thread.Sleep(1);
 
@@ -873,7 +873,7 @@ namespace AdamOPC
 
             dr.ID = m_compMDB.GetSequenceNum(strTableName);
             dr.ParentID = i_TargetDeviceParentID;
-            dr.RecursiveParentID = (int)i_tBaseNose.Tag;
+            dr.RecursiveParentID = (int)i_tBaseNode.Tag;
             m_compMDB.AddSequenceNum(strTableName);
 
             dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
@@ -894,7 +894,7 @@ namespace AdamOPC
                 tTipNode.Tag = dr.ID;
                 tTipNode.ImageIndex = 17;
                 tTipNode.SelectedImageIndex = 18;
-                i_tBaseNose.Nodes.Add(tTipNode);
+                i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
             else
@@ -918,7 +918,7 @@ namespace AdamOPC
                     {
                         if (dr2.RecursiveParentID == i_iSourceID)
                         {
-                            if (Copy_Template1Folders_Recursive(dr2.Name, i_tBaseNose.LastNode, dr2.ID, i_SourceDeviceParentID, i_TargetDeviceParentID) == false)
+                            if (Copy_Template1Folders_Recursive(dr2.Name, i_tBaseNode.LastNode, dr2.ID, i_SourceDeviceParentID, i_TargetDeviceParentID) == false)
                                 return false;
                         }
                     }
@@ -929,7 +929,7 @@ namespace AdamOPC
                 for (int iCol = 0; iCol < rows3.Length; iCol++)
                 {
                     Template1DataItemsRow dr3 = (Template1DataItemsRow)rows3[iCol];
-                    if (Copy_Template1DataItems(dr3.Name, i_tBaseNose.LastNode, dr3.ID, dr3.StartingAddress) == false)
+                    if (Copy_Template1DataItems(dr3.Name, i_tBaseNode.LastNode, dr3.ID, dr3.StartingAddress) == false)
                         return false;
                 }
             }
@@ -937,7 +937,7 @@ namespace AdamOPC
             return true;
         }
 
-        private bool Copy_Template2Folders(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_SourceDeviceParentID)
+        private bool Copy_Template2Folders(string i_strName, TreeNode i_tBaseNode, int i_iSourceID, int i_SourceDeviceParentID)
         {
             System.Threading.Thread.Sleep(1);
 
@@ -961,7 +961,7 @@ namespace AdamOPC
             }
 
             dr.ID = m_compMDB.GetSequenceNum(strTableName);
-            dr.ParentID = FindFoldersParentTemplate2RootID(i_tBaseNose);
+            dr.ParentID = FindFoldersParentTemplate2RootID(i_tBaseNode);
             m_compMDB.AddSequenceNum(strTableName);
 
             dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
@@ -974,7 +974,7 @@ namespace AdamOPC
 
             dt.AddTemplate2FoldersRow(dr);
 
-            int cntInsert = i_tBaseNose.Nodes.Count;
+            int cntInsert = i_tBaseNode.Nodes.Count;
 
             if (m_compMDB.UpdateData_Template2Folders() == true)
             {
@@ -985,16 +985,16 @@ namespace AdamOPC
                 tTipNode.ImageIndex = 19;
                 tTipNode.SelectedImageIndex = 20;
 
-                for (int iCol = 0; iCol < i_tBaseNose.Nodes.Count; iCol++)
+                for (int iCol = 0; iCol < i_tBaseNode.Nodes.Count; iCol++)
                 {
-                    if (tTipNode.ImageIndex != i_tBaseNose.Nodes[iCol].ImageIndex)
+                    if (tTipNode.ImageIndex != i_tBaseNode.Nodes[iCol].ImageIndex)
                     {
                         cntInsert = iCol;
                         break;
                     }
                 }
                 
-                i_tBaseNose.Nodes.Insert(cntInsert, tTipNode);
+                i_tBaseNode.Nodes.Insert(cntInsert, tTipNode);
 
                 treeView.EndUpdate();
             }
@@ -1019,7 +1019,7 @@ namespace AdamOPC
                     {
                         if (dr2.RecursiveParentID == i_iSourceID)
                         {
-                            if (Copy_Template2Folders_Recursive(dr2.Name, i_tBaseNose.Nodes[cntInsert], dr2.ID, i_SourceDeviceParentID, dr.ParentID) == false)
+                            if (Copy_Template2Folders_Recursive(dr2.Name, i_tBaseNode.Nodes[cntInsert], dr2.ID, i_SourceDeviceParentID, dr.ParentID) == false)
                                 return false;
                         }
                     }
@@ -1030,7 +1030,7 @@ namespace AdamOPC
                 for (int iCol = 0; iCol < rows3.Length; iCol++)
                 {
                     Template2DataItemsRow dr3 = (Template2DataItemsRow)rows3[iCol];
-                    if (Copy_Template2DataItems(dr3.Name, i_tBaseNose.Nodes[cntInsert], dr3.ID, dr3.StartingAddressOffset) == false)
+                    if (Copy_Template2DataItems(dr3.Name, i_tBaseNode.Nodes[cntInsert], dr3.ID, dr3.StartingAddressOffset) == false)
                         return false;
                 }
             }
@@ -1048,7 +1048,7 @@ namespace AdamOPC
             return FindFoldersParentTemplate2RootID(tNode.Parent);
         }
 
-        private bool Copy_Template2Folders_Recursive(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_SourceDeviceParentID, int i_TargetDeviceParentID)
+        private bool Copy_Template2Folders_Recursive(string i_strName, TreeNode i_tBaseNode, int i_iSourceID, int i_SourceDeviceParentID, int i_TargetDeviceParentID)
         {
             System.Threading.Thread.Sleep(1);
 
@@ -1073,7 +1073,7 @@ namespace AdamOPC
 
             dr.ID = m_compMDB.GetSequenceNum(strTableName);
             dr.ParentID = i_TargetDeviceParentID;
-            dr.RecursiveParentID = (int)i_tBaseNose.Tag;
+            dr.RecursiveParentID = (int)i_tBaseNode.Tag;
             m_compMDB.AddSequenceNum(strTableName);
 
             dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
@@ -1094,7 +1094,7 @@ namespace AdamOPC
                 tTipNode.Tag = dr.ID;
                 tTipNode.ImageIndex = 19;
                 tTipNode.SelectedImageIndex = 20;
-                i_tBaseNose.Nodes.Add(tTipNode);
+                i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
             else
@@ -1118,7 +1118,7 @@ namespace AdamOPC
                     {
                         if (dr2.RecursiveParentID == i_iSourceID)
                         {
-                            if (Copy_Template2Folders_Recursive(dr2.Name, i_tBaseNose.LastNode, dr2.ID, i_SourceDeviceParentID, i_TargetDeviceParentID) == false)
+                            if (Copy_Template2Folders_Recursive(dr2.Name, i_tBaseNode.LastNode, dr2.ID, i_SourceDeviceParentID, i_TargetDeviceParentID) == false)
                                 return false;
                         }
                     }
@@ -1129,7 +1129,7 @@ namespace AdamOPC
                 for (int iCol = 0; iCol < rows3.Length; iCol++)
                 {
                     Template2DataItemsRow dr3 = (Template2DataItemsRow)rows3[iCol];
-                    if (Copy_Template2DataItems(dr3.Name, i_tBaseNose.LastNode, dr3.ID, dr3.StartingAddressOffset) == false)
+                    if (Copy_Template2DataItems(dr3.Name, i_tBaseNode.LastNode, dr3.ID, dr3.StartingAddressOffset) == false)
                         return false;
                 }
             }
@@ -1137,7 +1137,7 @@ namespace AdamOPC
             return true;
         }
 
-        private bool Copy_DataItemsRoot(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_iStartAddr)
+        private bool Copy_DataItemsRoot(string i_strName, TreeNode i_tBaseNode, int i_iSourceID, int i_iStartAddr)
         {
             System.Threading.Thread.Sleep(1);
 
@@ -1161,7 +1161,7 @@ namespace AdamOPC
             }
 
             dr.ID = m_compMDB.GetSequenceNum(strTableName);
-            dr.ParentID = (int)i_tBaseNose.Tag;
+            dr.ParentID = (int)i_tBaseNode.Tag;
             m_compMDB.AddSequenceNum(strTableName);
 
             dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
@@ -1183,7 +1183,7 @@ namespace AdamOPC
                 tTipNode.Tag = dr.ID;
                 tTipNode.ImageIndex = 6;
                 tTipNode.SelectedImageIndex = 7;
-                i_tBaseNose.Nodes.Add(tTipNode);
+                i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
             else
@@ -1198,7 +1198,7 @@ namespace AdamOPC
             return true;
         }
 
-        private bool Copy_DataItems(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_iStartAddr)
+        private bool Copy_DataItems(string i_strName, TreeNode i_tBaseNode, int i_iSourceID, int i_iStartAddr)
         {
             System.Threading.Thread.Sleep(1);
 
@@ -1222,7 +1222,7 @@ namespace AdamOPC
             }
 
             dr.ID = m_compMDB.GetSequenceNum(strTableName);
-            dr.ParentID = (int)i_tBaseNose.Tag;
+            dr.ParentID = (int)i_tBaseNode.Tag;
             m_compMDB.AddSequenceNum(strTableName);
 
             dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
@@ -1245,7 +1245,7 @@ namespace AdamOPC
                 tTipNode.Tag = dr.ID;
                 tTipNode.ImageIndex = 6;
                 tTipNode.SelectedImageIndex = 7;
-                i_tBaseNose.Nodes.Add(tTipNode);
+                i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
             else
@@ -1260,7 +1260,7 @@ namespace AdamOPC
             return true;
         }
 
-        private bool Copy_Template1DataItemsRoot(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_iStartAddr)
+        private bool Copy_Template1DataItemsRoot(string i_strName, TreeNode i_tBaseNode, int i_iSourceID, int i_iStartAddr)
         {
             System.Threading.Thread.Sleep(1);
 
@@ -1284,7 +1284,7 @@ namespace AdamOPC
             }
 
             dr.ID = m_compMDB.GetSequenceNum(strTableName);
-            dr.ParentID = (int)i_tBaseNose.Tag;
+            dr.ParentID = (int)i_tBaseNode.Tag;
             m_compMDB.AddSequenceNum(strTableName);
 
             dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
@@ -1306,7 +1306,7 @@ namespace AdamOPC
                 tTipNode.Tag = dr.ID;
                 tTipNode.ImageIndex = 6;
                 tTipNode.SelectedImageIndex = 7;
-                i_tBaseNose.Nodes.Add(tTipNode);
+                i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
             else
@@ -1321,7 +1321,7 @@ namespace AdamOPC
             return true;
         }
 
-        private bool Copy_Template1DataItems(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_iStartAddr)
+        private bool Copy_Template1DataItems(string i_strName, TreeNode i_tBaseNode, int i_iSourceID, int i_iStartAddr)
         {
             System.Threading.Thread.Sleep(1);
 
@@ -1345,7 +1345,7 @@ namespace AdamOPC
             }
 
             dr.ID = m_compMDB.GetSequenceNum(strTableName);
-            dr.ParentID = (int)i_tBaseNose.Tag;
+            dr.ParentID = (int)i_tBaseNode.Tag;
             m_compMDB.AddSequenceNum(strTableName);
 
             dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
@@ -1367,7 +1367,7 @@ namespace AdamOPC
                 tTipNode.Tag = dr.ID;
                 tTipNode.ImageIndex = 6;
                 tTipNode.SelectedImageIndex = 7;
-                i_tBaseNose.Nodes.Add(tTipNode);
+                i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
             else
@@ -1382,7 +1382,7 @@ namespace AdamOPC
             return true;
         }
 
-        private bool Copy_Template2DataItemsRoot(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_iStartAddr)
+        private bool Copy_Template2DataItemsRoot(string i_strName, TreeNode i_tBaseNode, int i_iSourceID, int i_iStartAddr)
         {
             System.Threading.Thread.Sleep(1);
 
@@ -1406,7 +1406,7 @@ namespace AdamOPC
             }
 
             dr.ID = m_compMDB.GetSequenceNum(strTableName);
-            dr.ParentID = (int)i_tBaseNose.Tag;
+            dr.ParentID = (int)i_tBaseNode.Tag;
             m_compMDB.AddSequenceNum(strTableName);
 
             dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
@@ -1428,7 +1428,7 @@ namespace AdamOPC
                 tTipNode.Tag = dr.ID;
                 tTipNode.ImageIndex = 6;
                 tTipNode.SelectedImageIndex = 7;
-                i_tBaseNose.Nodes.Add(tTipNode);
+                i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
             else
@@ -1443,7 +1443,7 @@ namespace AdamOPC
             return true;
         }
 
-        private bool Copy_Template2DataItems(string i_strName, TreeNode i_tBaseNose, int i_iSourceID, int i_iStartAddr)
+        private bool Copy_Template2DataItems(string i_strName, TreeNode i_tBaseNode, int i_iSourceID, int i_iStartAddr)
         {
             System.Threading.Thread.Sleep(1);
 
@@ -1467,7 +1467,7 @@ namespace AdamOPC
             }
 
             dr.ID = m_compMDB.GetSequenceNum(strTableName);
-            dr.ParentID = (int)i_tBaseNose.Tag;
+            dr.ParentID = (int)i_tBaseNode.Tag;
             m_compMDB.AddSequenceNum(strTableName);
 
             dr.Sequence = m_compMDB.GetSequenceNum("$" + strTableName);
@@ -1489,7 +1489,7 @@ namespace AdamOPC
                 tTipNode.Tag = dr.ID;
                 tTipNode.ImageIndex = 6;
                 tTipNode.SelectedImageIndex = 7;
-                i_tBaseNose.Nodes.Add(tTipNode);
+                i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
             else
@@ -1504,7 +1504,7 @@ namespace AdamOPC
             return true;
         }
 
-        private bool Copy_DeviceParameters(string i_strName, TreeNode i_tBaseNose, int i_iSourceID)
+        private bool Copy_DeviceParameters(string i_strName, TreeNode i_tBaseNode, int i_iSourceID)
         {
             System.Threading.Thread.Sleep(1);
 
@@ -1548,7 +1548,7 @@ namespace AdamOPC
                 tTipNode.Tag = dr.ID;
                 tTipNode.ImageIndex = 32;
                 tTipNode.SelectedImageIndex = 32;
-                i_tBaseNose.Nodes.Add(tTipNode);
+                i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
             else
@@ -1563,7 +1563,7 @@ namespace AdamOPC
             return true;
         }
 
-        private bool Copy_LimitAlarmDefinitions(string i_strName, TreeNode i_tBaseNose, int i_iSourceID)
+        private bool Copy_LimitAlarmDefinitions(string i_strName, TreeNode i_tBaseNode, int i_iSourceID)
         {
             System.Threading.Thread.Sleep(1);
 
@@ -1599,7 +1599,7 @@ namespace AdamOPC
 
             dt.AddLimitAlarmDefinitionsRow(dr);
 
-            int cntInsert = i_tBaseNose.Nodes.Count;
+            int cntInsert = i_tBaseNode.Nodes.Count;
 
             if (m_compMDB.UpdateData_LimitAlarmDefinitions() == true)
             {
@@ -1610,16 +1610,16 @@ namespace AdamOPC
                 tTipNode.ImageIndex = 35;
                 tTipNode.SelectedImageIndex = 35;
 
-                for (int iCol = 0; iCol < i_tBaseNose.Nodes.Count; iCol++)
+                for (int iCol = 0; iCol < i_tBaseNode.Nodes.Count; iCol++)
                 {
-                    if (tTipNode.ImageIndex != i_tBaseNose.Nodes[iCol].ImageIndex)
+                    if (tTipNode.ImageIndex != i_tBaseNode.Nodes[iCol].ImageIndex)
                     {
                         cntInsert = iCol;
                         break;
                     }
                 }
                 
-                i_tBaseNose.Nodes.Insert(cntInsert, tTipNode);
+                i_tBaseNode.Nodes.Insert(cntInsert, tTipNode);
 
                 treeView.EndUpdate();
             }
@@ -1635,7 +1635,7 @@ namespace AdamOPC
             return true;
         }
 
-        private bool Copy_DigitalAlarmDefinitions(string i_strName, TreeNode i_tBaseNose, int i_iSourceID)
+        private bool Copy_DigitalAlarmDefinitions(string i_strName, TreeNode i_tBaseNode, int i_iSourceID)
         {
             System.Threading.Thread.Sleep(1);
 
@@ -1679,7 +1679,7 @@ namespace AdamOPC
                 tTipNode.Tag = dr.ID;
                 tTipNode.ImageIndex = 36;
                 tTipNode.SelectedImageIndex = 36;
-                i_tBaseNose.Nodes.Add(tTipNode);
+                i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
             else

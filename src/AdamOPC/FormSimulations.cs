@@ -592,7 +592,7 @@ namespace AdamOPC
                     SigRow.NumSteps = Step;
                     SigRow.EndEdit();
                     
-                    if (m_compMDB.UpdateData_SimulatoinSignals())
+                    if (m_compMDB.UpdateData_SimulationSignals())
                     {
                         m_compMDB.AddSequenceNum("$SimulationSignals");
                         m_compMDB.UpdateData_IDSequences();
@@ -911,7 +911,7 @@ namespace AdamOPC
                 m_compMDB.UpdateData_IDSequences();
                 OPCNewRow.EndEdit();
                 OPC1.AddSimulationSignalsRow(OPCNewRow);
-                if (m_compMDB.UpdateData_SimulatoinSignals())
+                if (m_compMDB.UpdateData_SimulationSignals())
                 {
                     IsModifiedState(false);
                     m_ID = OPCNewRow.ID;

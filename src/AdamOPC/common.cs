@@ -22,7 +22,7 @@ namespace AdamOPC
         AddrSpace   = 0,        
         Conversions = 1,
         DeviceParameters = 2,
-        SimulationSingals = 3,
+        SimulationSignals = 3,
         AlarmDefinitions = 4,
         Templates = 5        
     }

@@ -94,7 +94,7 @@ namespace Advantech.CompOPC
         {
             return !InUse(dataSet.Conversions, "Conversion", dataSet.DataItems, dataSet.DataItemsRoot) && UpdateData(dataSet.Conversions);
         }
-        public bool UpdateData_SimulatoinSignals() { return UpdateData(dataSet.SimulationSignals); }
+        public bool UpdateData_SimulationSignals() { return UpdateData(dataSet.SimulationSignals); }
         public bool UpdateData_DeviceParameters()
         {
             return !InUse(dataSet.DeviceParameters, "Parameters", dataSet.Devices) && UpdateData(dataSet.DeviceParameters);

@@ -11,11 +11,11 @@ namespace AdamOPC.FormWizard
 	/// </summary>
 	public class Form4XXXDIO_Mod : System.Windows.Forms.Form
 	{
-		#region MyFileds
+		#region MyFields
 		private WizardData m_WD;
 		private int m_iChTotal_DI;
 		private int m_iChTotal_DO;
-		#endregion MyFileds
+		#endregion MyFields
 		#region WindowsFormControls
 		private System.Windows.Forms.GroupBox gbxInfo;
 		private System.Windows.Forms.PictureBox pic4k;
