@@ -11,13 +11,4 @@ namespace AdamOPC
         public bool bSubTree = false;
         public string strBasicText = "";
     }
-
-    // The tree's image index of a data item, and of the parents whose items are addressed from 0
-    // (the parameterized template root and folder, whose items carry StartingAddressOffset).
-    public enum NODE_TYPE
-    {
-        NODE_ITEM = ImgList_TreeView.AIOChOff,
-        NODE_BUD_RTU = ImgList_TreeView.Template2FoldersRoot,
-        NODE_SIM_BUD_RTU = ImgList_TreeView.Template2FolderClose
-    }
 }

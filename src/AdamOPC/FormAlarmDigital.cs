@@ -766,8 +766,8 @@ namespace AdamOPC
                     m_ID = alarmDefinitionsRow.ID;
                     m_inTreeNode.Text = txtName.Text;
                     m_inTreeNode.NodeFont = new System.Drawing.Font(treeView.Font, System.Drawing.FontStyle.Regular);
-                    m_inTreeNode.ImageIndex = 36;
-                    m_inTreeNode.SelectedImageIndex = 36;
+                    m_inTreeNode.ImageIndex = (int)ImgList_TreeView.AlarmDigital;
+                    m_inTreeNode.SelectedImageIndex = (int)ImgList_TreeView.AlarmDigital;
                     m_inTreeNode.Tag = m_ID;
 
 

@@ -941,8 +941,8 @@ namespace AdamOPC
                     m_ID = row.ID;
                     m_inTreeNode.Text = txtName.Text;
                     m_inTreeNode.NodeFont = (new System.Drawing.Font(treeView.Font, System.Drawing.FontStyle.Regular));
-                    m_inTreeNode.ImageIndex = 11;
-                    m_inTreeNode.SelectedImageIndex = 11;
+                    m_inTreeNode.ImageIndex = (int)ImgList_TreeView.Conversions;
+                    m_inTreeNode.SelectedImageIndex = (int)ImgList_TreeView.Conversions;
                     m_inTreeNode.Tag = m_ID;
                     m_IsNew = false;
                     RefreshConfiguration();

@@ -492,8 +492,8 @@ namespace AdamOPC
                     m_ID = newDeviceParametersRow.ID;
                     m_inTreeNode.Text = txtName.Text;
                     m_inTreeNode.NodeFont = new Font(treeView.Font, FontStyle.Regular);
-                    m_inTreeNode.ImageIndex = 32;
-                    m_inTreeNode.SelectedImageIndex = 32;
+                    m_inTreeNode.ImageIndex = (int)ImgList_TreeView.DeviceParameters;
+                    m_inTreeNode.SelectedImageIndex = (int)ImgList_TreeView.DeviceParameters;
                     m_inTreeNode.Tag = m_ID;
                     m_IsNew         = false;
                     // 更新元件狀態

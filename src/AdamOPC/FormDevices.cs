@@ -792,8 +792,8 @@ namespace AdamOPC
                     m_ID = row.ID;
                     m_inTreeNode.Text = txtName.Text;
                     m_inTreeNode.NodeFont = new Font(treeView.Font, FontStyle.Regular);
-                    m_inTreeNode.ImageIndex = 3;
-                    m_inTreeNode.SelectedImageIndex = 3;
+                    m_inTreeNode.ImageIndex = (int)ImgList_TreeView.Devices;
+                    m_inTreeNode.SelectedImageIndex = (int)ImgList_TreeView.Devices;
                     m_inTreeNode.Tag = m_ID;
                     m_IsNew = false;
                     RefreshConfiguration();

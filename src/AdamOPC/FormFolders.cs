@@ -525,7 +525,7 @@ namespace AdamOPC
 
                 for (int i = 0; i < treeView.SelectedNode.Parent.Nodes.Count; i++)
                 {
-                    if (treeView.SelectedNode.Parent.Nodes[i].ImageIndex != 23)
+                    if (treeView.SelectedNode.Parent.Nodes[i].ImageIndex != (int)ImgList_TreeView.NewFolder)
                     {
                         if (txtName.Text == treeView.SelectedNode.Parent.Nodes[i].Text)
                         {
@@ -584,7 +584,7 @@ namespace AdamOPC
                 NewFoldersTableRow.Sequence = IDSequATableRowFolders.ID;
                 IDSequATableRowFolders.ID += 1;    
                 m_compMDB.UpdateData_IDSequences();
-                if (m_inTreeNode.Parent.ImageIndex == 4) NewFoldersTableRow.RecursiveParentID = (int)m_inTreeNode.Parent.Tag; else NewFoldersTableRow.SetRecursiveParentIDNull();
+                if (m_inTreeNode.Parent.ImageIndex == (int)ImgList_TreeView.FolderClose) NewFoldersTableRow.RecursiveParentID = (int)m_inTreeNode.Parent.Tag; else NewFoldersTableRow.SetRecursiveParentIDNull();
                 NewFoldersTableRow.EndEdit();
 
                 FoldersTable.AddFoldersRow(NewFoldersTableRow);
@@ -597,8 +597,8 @@ namespace AdamOPC
 
                     m_inTreeNode.Text = txtName.Text;
                     m_inTreeNode.NodeFont = new System.Drawing.Font(treeView.Font, FontStyle.Regular);
-                    m_inTreeNode.ImageIndex = 4;
-                    m_inTreeNode.SelectedImageIndex = 5;
+                    m_inTreeNode.ImageIndex = (int)ImgList_TreeView.FolderClose;
+                    m_inTreeNode.SelectedImageIndex = (int)ImgList_TreeView.FolderOpen;
                     m_inTreeNode.Tag = m_ID;
 
                     m_IsNew = false;
@@ -625,7 +625,7 @@ namespace AdamOPC
 
         private int GetFolderParentID(TreeNode tNode)
         {
-            if (tNode.ImageIndex == 3) return (int)tNode.Tag;
+            if (tNode.ImageIndex == (int)ImgList_TreeView.Devices) return (int)tNode.Tag;
             else return GetFolderParentID(tNode.Parent);
         }
 

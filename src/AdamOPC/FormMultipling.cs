@@ -123,8 +123,8 @@ namespace AdamOPC
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
-                tTipNode.ImageIndex = 1;
-                tTipNode.SelectedImageIndex = 1;
+                tTipNode.ImageIndex = (int)ImgList_TreeView.Ports;
+                tTipNode.SelectedImageIndex = (int)ImgList_TreeView.Ports;
                 i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
@@ -195,8 +195,8 @@ namespace AdamOPC
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
-                tTipNode.ImageIndex = 3;
-                tTipNode.SelectedImageIndex = 3;
+                tTipNode.ImageIndex = (int)ImgList_TreeView.Devices;
+                tTipNode.SelectedImageIndex = (int)ImgList_TreeView.Devices;
                 i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
@@ -282,8 +282,8 @@ namespace AdamOPC
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
-                tTipNode.ImageIndex = 4;
-                tTipNode.SelectedImageIndex = 5;
+                tTipNode.ImageIndex = (int)ImgList_TreeView.FolderClose;
+                tTipNode.SelectedImageIndex = (int)ImgList_TreeView.FolderOpen;
 
                 for (int iCol = 0; iCol < i_tBaseNode.Nodes.Count; iCol++)
                 {
@@ -341,7 +341,7 @@ namespace AdamOPC
 
         private int FindFoldersParentDeviceID(TreeNode tNode)
         {
-            if (tNode.ImageIndex == 3)
+            if (tNode.ImageIndex == (int)ImgList_TreeView.Devices)
             {
                 return (int)tNode.Tag;
             }
@@ -393,8 +393,8 @@ namespace AdamOPC
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
-                tTipNode.ImageIndex = 4;
-                tTipNode.SelectedImageIndex = 5;
+                tTipNode.ImageIndex = (int)ImgList_TreeView.FolderClose;
+                tTipNode.SelectedImageIndex = (int)ImgList_TreeView.FolderOpen;
                 i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
@@ -480,8 +480,8 @@ namespace AdamOPC
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
-                tTipNode.ImageIndex = 11;
-                tTipNode.SelectedImageIndex = 11;
+                tTipNode.ImageIndex = (int)ImgList_TreeView.Conversions;
+                tTipNode.SelectedImageIndex = (int)ImgList_TreeView.Conversions;
                 i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
@@ -539,8 +539,8 @@ namespace AdamOPC
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
-                tTipNode.ImageIndex = 13;
-                tTipNode.SelectedImageIndex = 13;
+                tTipNode.ImageIndex = (int)ImgList_TreeView.Simulation;
+                tTipNode.SelectedImageIndex = (int)ImgList_TreeView.Simulation;
                 i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
@@ -600,8 +600,8 @@ namespace AdamOPC
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
-                tTipNode.ImageIndex = 15;
-                tTipNode.SelectedImageIndex = 15;
+                tTipNode.ImageIndex = (int)ImgList_TreeView.Template1FoldersRoot;
+                tTipNode.SelectedImageIndex = (int)ImgList_TreeView.Template1FoldersRoot;
 
                 for (int iCol = 0; iCol < i_tBaseNode.Nodes.Count; iCol++)
                 {
@@ -695,8 +695,8 @@ namespace AdamOPC
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
-                tTipNode.ImageIndex = 16;
-                tTipNode.SelectedImageIndex = 16;
+                tTipNode.ImageIndex = (int)ImgList_TreeView.Template2FoldersRoot;
+                tTipNode.SelectedImageIndex = (int)ImgList_TreeView.Template2FoldersRoot;
                 i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
@@ -782,8 +782,8 @@ namespace AdamOPC
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
-                tTipNode.ImageIndex = 17;
-                tTipNode.SelectedImageIndex = 18;
+                tTipNode.ImageIndex = (int)ImgList_TreeView.Template1FolderClose;
+                tTipNode.SelectedImageIndex = (int)ImgList_TreeView.Template1FolderOpen;
 
                 for (int iCol = 0; iCol < i_tBaseNode.Nodes.Count; iCol++)
                 {
@@ -840,7 +840,7 @@ namespace AdamOPC
 
         private int FindFoldersParentTemplate1RootID(TreeNode tNode)
         {
-            if (tNode.ImageIndex == 15)
+            if (tNode.ImageIndex == (int)ImgList_TreeView.Template1FoldersRoot)
             {
                 return (int)tNode.Tag;
             }
@@ -892,8 +892,8 @@ namespace AdamOPC
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
-                tTipNode.ImageIndex = 17;
-                tTipNode.SelectedImageIndex = 18;
+                tTipNode.ImageIndex = (int)ImgList_TreeView.Template1FolderClose;
+                tTipNode.SelectedImageIndex = (int)ImgList_TreeView.Template1FolderOpen;
                 i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
@@ -982,8 +982,8 @@ namespace AdamOPC
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
-                tTipNode.ImageIndex = 19;
-                tTipNode.SelectedImageIndex = 20;
+                tTipNode.ImageIndex = (int)ImgList_TreeView.Template2FolderClose;
+                tTipNode.SelectedImageIndex = (int)ImgList_TreeView.Template2FolderOpen;
 
                 for (int iCol = 0; iCol < i_tBaseNode.Nodes.Count; iCol++)
                 {
@@ -1040,7 +1040,7 @@ namespace AdamOPC
 
         private int FindFoldersParentTemplate2RootID(TreeNode tNode)
         {
-            if (tNode.ImageIndex == 16)
+            if (tNode.ImageIndex == (int)ImgList_TreeView.Template2FoldersRoot)
             {
                 return (int)tNode.Tag;
             }
@@ -1092,8 +1092,8 @@ namespace AdamOPC
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
-                tTipNode.ImageIndex = 19;
-                tTipNode.SelectedImageIndex = 20;
+                tTipNode.ImageIndex = (int)ImgList_TreeView.Template2FolderClose;
+                tTipNode.SelectedImageIndex = (int)ImgList_TreeView.Template2FolderOpen;
                 i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
@@ -1181,8 +1181,8 @@ namespace AdamOPC
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
-                tTipNode.ImageIndex = 6;
-                tTipNode.SelectedImageIndex = 7;
+                tTipNode.ImageIndex = (int)ImgList_TreeView.AIOChOff;
+                tTipNode.SelectedImageIndex = (int)ImgList_TreeView.AIOChOn;
                 i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
@@ -1243,8 +1243,8 @@ namespace AdamOPC
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
-                tTipNode.ImageIndex = 6;
-                tTipNode.SelectedImageIndex = 7;
+                tTipNode.ImageIndex = (int)ImgList_TreeView.AIOChOff;
+                tTipNode.SelectedImageIndex = (int)ImgList_TreeView.AIOChOn;
                 i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
@@ -1304,8 +1304,8 @@ namespace AdamOPC
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
-                tTipNode.ImageIndex = 6;
-                tTipNode.SelectedImageIndex = 7;
+                tTipNode.ImageIndex = (int)ImgList_TreeView.AIOChOff;
+                tTipNode.SelectedImageIndex = (int)ImgList_TreeView.AIOChOn;
                 i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
@@ -1365,8 +1365,8 @@ namespace AdamOPC
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
-                tTipNode.ImageIndex = 6;
-                tTipNode.SelectedImageIndex = 7;
+                tTipNode.ImageIndex = (int)ImgList_TreeView.AIOChOff;
+                tTipNode.SelectedImageIndex = (int)ImgList_TreeView.AIOChOn;
                 i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
@@ -1426,8 +1426,8 @@ namespace AdamOPC
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
-                tTipNode.ImageIndex = 6;
-                tTipNode.SelectedImageIndex = 7;
+                tTipNode.ImageIndex = (int)ImgList_TreeView.AIOChOff;
+                tTipNode.SelectedImageIndex = (int)ImgList_TreeView.AIOChOn;
                 i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
@@ -1487,8 +1487,8 @@ namespace AdamOPC
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
-                tTipNode.ImageIndex = 6;
-                tTipNode.SelectedImageIndex = 7;
+                tTipNode.ImageIndex = (int)ImgList_TreeView.AIOChOff;
+                tTipNode.SelectedImageIndex = (int)ImgList_TreeView.AIOChOn;
                 i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
@@ -1546,8 +1546,8 @@ namespace AdamOPC
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
-                tTipNode.ImageIndex = 32;
-                tTipNode.SelectedImageIndex = 32;
+                tTipNode.ImageIndex = (int)ImgList_TreeView.DeviceParameters;
+                tTipNode.SelectedImageIndex = (int)ImgList_TreeView.DeviceParameters;
                 i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
@@ -1607,8 +1607,8 @@ namespace AdamOPC
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
-                tTipNode.ImageIndex = 35;
-                tTipNode.SelectedImageIndex = 35;
+                tTipNode.ImageIndex = (int)ImgList_TreeView.AlarmLimit;
+                tTipNode.SelectedImageIndex = (int)ImgList_TreeView.AlarmLimit;
 
                 for (int iCol = 0; iCol < i_tBaseNode.Nodes.Count; iCol++)
                 {
@@ -1677,8 +1677,8 @@ namespace AdamOPC
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
-                tTipNode.ImageIndex = 36;
-                tTipNode.SelectedImageIndex = 36;
+                tTipNode.ImageIndex = (int)ImgList_TreeView.AlarmDigital;
+                tTipNode.SelectedImageIndex = (int)ImgList_TreeView.AlarmDigital;
                 i_tBaseNode.Nodes.Add(tTipNode);
                 treeView.EndUpdate();
             }
@@ -1745,84 +1745,84 @@ namespace AdamOPC
 				
                 int currAddr = m_DataMultiply.FirstAddr + i * m_DataMultiply.AddrIncrement;
                 
-                if (treeView.SelectedNode.ImageIndex == 3)
+                if (treeView.SelectedNode.ImageIndex == (int)ImgList_TreeView.Devices)
                 {
                     bResult = Copy_Devices(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag);
                 }
-                else if (treeView.SelectedNode.ImageIndex == 1)
+                else if (treeView.SelectedNode.ImageIndex == (int)ImgList_TreeView.Ports)
                 {
                     bResult = Copy_Ports(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag);
                 }
-                else if (treeView.SelectedNode.ImageIndex == 11)
+                else if (treeView.SelectedNode.ImageIndex == (int)ImgList_TreeView.Conversions)
                 {
                     bResult = Copy_Conversions(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag);
                 }
-                else if (treeView.SelectedNode.ImageIndex == 13)
+                else if (treeView.SelectedNode.ImageIndex == (int)ImgList_TreeView.Simulation)
                 {
                     bResult = Copy_SimulationSignals(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag);
                 }
-                else if (treeView.SelectedNode.ImageIndex == 4)
+                else if (treeView.SelectedNode.ImageIndex == (int)ImgList_TreeView.FolderClose)
                 {
                     FoldersRow dr1;
                     dr1 = m_compMDB.dataSet.Folders.FindByID((int)treeView.SelectedNode.Tag);
                     bResult = Copy_Folders(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, dr1.ParentID);
                 }
-                else if (treeView.SelectedNode.ImageIndex == 15)
+                else if (treeView.SelectedNode.ImageIndex == (int)ImgList_TreeView.Template1FoldersRoot)
                 {
                     bResult = Copy_Template1FoldersRoot(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag);
                 }
-                else if (treeView.SelectedNode.ImageIndex == 16)
+                else if (treeView.SelectedNode.ImageIndex == (int)ImgList_TreeView.Template2FoldersRoot)
                 {
                     bResult = Copy_Template2FoldersRoot(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag);
                 }
-                else if (treeView.SelectedNode.ImageIndex == 17)
+                else if (treeView.SelectedNode.ImageIndex == (int)ImgList_TreeView.Template1FolderClose)
                 {
                     Template1FoldersRow dr1;
                     dr1 = m_compMDB.dataSet.Template1Folders.FindByID((int)treeView.SelectedNode.Tag);
                     bResult = Copy_Template1Folders(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, dr1.ParentID);
                 }
-                else if (treeView.SelectedNode.ImageIndex == 19)
+                else if (treeView.SelectedNode.ImageIndex == (int)ImgList_TreeView.Template2FolderClose)
                 {
                     Template2FoldersRow dr1;
                     dr1 = m_compMDB.dataSet.Template2Folders.FindByID((int)treeView.SelectedNode.Tag);
                     bResult = Copy_Template2Folders(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, dr1.ParentID);
                 }
-                else if (treeView.SelectedNode.ImageIndex == 6)
+                else if (treeView.SelectedNode.ImageIndex == (int)ImgList_TreeView.AIOChOff)
                 {
-                    if (treeView.SelectedNode.Parent.ImageIndex == 3)
+                    if (treeView.SelectedNode.Parent.ImageIndex == (int)ImgList_TreeView.Devices)
                     {
                         bResult = Copy_DataItemsRoot(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, currAddr);
                     }
-                    else if (treeView.SelectedNode.Parent.ImageIndex == 4)
+                    else if (treeView.SelectedNode.Parent.ImageIndex == (int)ImgList_TreeView.FolderClose)
                     {
                         bResult = Copy_DataItems(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, currAddr);
                     }
-                    else if (treeView.SelectedNode.Parent.ImageIndex == 15)
+                    else if (treeView.SelectedNode.Parent.ImageIndex == (int)ImgList_TreeView.Template1FoldersRoot)
                     {
                         bResult = Copy_Template1DataItemsRoot(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, currAddr);
                     }
-                    else if (treeView.SelectedNode.Parent.ImageIndex == 17)
+                    else if (treeView.SelectedNode.Parent.ImageIndex == (int)ImgList_TreeView.Template1FolderClose)
                     {
                         bResult = Copy_Template1DataItems(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, currAddr);
                     }
-                    else if (treeView.SelectedNode.Parent.ImageIndex == 16)
+                    else if (treeView.SelectedNode.Parent.ImageIndex == (int)ImgList_TreeView.Template2FoldersRoot)
                     {
                         bResult = Copy_Template2DataItemsRoot(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, currAddr);
                     }
-                    else if (treeView.SelectedNode.Parent.ImageIndex == 19)
+                    else if (treeView.SelectedNode.Parent.ImageIndex == (int)ImgList_TreeView.Template2FolderClose)
                     {
                         bResult = Copy_Template2DataItems(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, currAddr);
                     }
                 }
-                else if (treeView.SelectedNode.ImageIndex == 32)
+                else if (treeView.SelectedNode.ImageIndex == (int)ImgList_TreeView.DeviceParameters)
                 {
                     bResult = Copy_DeviceParameters(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag);
                 }
-                else if (treeView.SelectedNode.ImageIndex == 35)
+                else if (treeView.SelectedNode.ImageIndex == (int)ImgList_TreeView.AlarmLimit)
                 {
                     bResult = Copy_LimitAlarmDefinitions(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag);
                 }
-                else if (treeView.SelectedNode.ImageIndex == 36)
+                else if (treeView.SelectedNode.ImageIndex == (int)ImgList_TreeView.AlarmDigital)
                 {
                     bResult = Copy_DigitalAlarmDefinitions(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag);
                 }

@@ -37,12 +37,12 @@ namespace AdamOPC
             panelItemSetting.Visible = true;
 
             //item image
-            if (treeView.SelectedNode.ImageIndex == (int)NODE_TYPE.NODE_ITEM)
+            if (treeView.SelectedNode.ImageIndex == (int)ImgList_TreeView.AIOChOff)
             {
                 chbxSubtree.Visible = false;
 
-                if (treeView.SelectedNode.Parent.ImageIndex == (int)NODE_TYPE.NODE_BUD_RTU ||
-                    treeView.SelectedNode.Parent.ImageIndex == (int)NODE_TYPE.NODE_SIM_BUD_RTU)
+                if (treeView.SelectedNode.Parent.ImageIndex == (int)ImgList_TreeView.Template2FoldersRoot ||
+                    treeView.SelectedNode.Parent.ImageIndex == (int)ImgList_TreeView.Template2FolderClose)
                 {
                     numUD_FirstAddr.Maximum = 65530;
                     numUD_FirstAddr.Minimum = 0;

@@ -505,8 +505,8 @@ namespace AdamOPC
                     m_ID = portsRow.ID;
                     m_inTreeNode.Text = txtName.Text;
                     m_inTreeNode.NodeFont = new Font(treeView.Font, FontStyle.Regular);
-                    m_inTreeNode.ImageIndex = 1;
-                    m_inTreeNode.SelectedImageIndex = 1;
+                    m_inTreeNode.ImageIndex = (int)ImgList_TreeView.Ports;
+                    m_inTreeNode.SelectedImageIndex = (int)ImgList_TreeView.Ports;
                     m_inTreeNode.Tag = m_ID;
                     m_IsNew = false;
                     RefreshConfiguration();

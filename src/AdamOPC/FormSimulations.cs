@@ -917,8 +917,8 @@ namespace AdamOPC
                     m_ID = OPCNewRow.ID;
                     m_inTreeNode.Text = txtName.Text;
                     m_inTreeNode.NodeFont = new System.Drawing.Font(treeView.Font, System.Drawing.FontStyle.Regular);
-                    m_inTreeNode.ImageIndex = 13;
-                    m_inTreeNode.SelectedImageIndex = 13;
+                    m_inTreeNode.ImageIndex = (int)ImgList_TreeView.Simulation;
+                    m_inTreeNode.SelectedImageIndex = (int)ImgList_TreeView.Simulation;
                     m_inTreeNode.Tag = m_ID;
                     m_IsNew = false;
 

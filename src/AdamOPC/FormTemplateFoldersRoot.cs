@@ -34,7 +34,7 @@ namespace AdamOPC
             this.m_IsNew = false;
             this.m_bIsModified = false;
 
-            if (this.treeView.SelectedNode.ImageIndex == 15)
+            if (this.treeView.SelectedNode.ImageIndex == (int)ImgList_TreeView.Template1FoldersRoot)
             {
                 this.m_bIsTemplate1Folders = true;
                 this.pictureBox1.Visible = true;
@@ -63,7 +63,7 @@ namespace AdamOPC
             this.m_IsNew = true;
             this.m_bIsModified = false;
 
-            if (this.treeView.SelectedNode.ImageIndex == 27)
+            if (this.treeView.SelectedNode.ImageIndex == (int)ImgList_TreeView.NewTemplate1Root)
             {
                 this.m_bIsTemplate1Folders = true;
                 this.pictureBox1.Visible = true;
@@ -145,7 +145,7 @@ namespace AdamOPC
         {
             this.m_ID = i_ID;
 
-            if (this.treeView.SelectedNode.ImageIndex == 15)
+            if (this.treeView.SelectedNode.ImageIndex == (int)ImgList_TreeView.Template1FoldersRoot)
             {
                 this.m_bIsTemplate1Folders = true;
                 this.pictureBox1.Visible = true;
@@ -475,8 +475,8 @@ namespace AdamOPC
                         this.m_inTreeNode.Text = this.txtName.Text;
                         this.m_inTreeNode.NodeFont = new System.Drawing.Font(
                             this.treeView.Font, System.Drawing.FontStyle.Regular);
-                        this.m_inTreeNode.ImageIndex = 15;
-                        this.m_inTreeNode.SelectedImageIndex = 15;
+                        this.m_inTreeNode.ImageIndex = (int)ImgList_TreeView.Template1FoldersRoot;
+                        this.m_inTreeNode.SelectedImageIndex = (int)ImgList_TreeView.Template1FoldersRoot;
                         this.m_inTreeNode.Tag = this.m_ID;
                         this.m_IsNew = false;
                         this.RefreshConfiguration();
@@ -536,8 +536,8 @@ namespace AdamOPC
                         this.m_inTreeNode.Text = this.txtName.Text;
                         this.m_inTreeNode.NodeFont = new System.Drawing.Font(
                             this.treeView.Font, System.Drawing.FontStyle.Regular);
-                        this.m_inTreeNode.ImageIndex = 16;
-                        this.m_inTreeNode.SelectedImageIndex = 16;
+                        this.m_inTreeNode.ImageIndex = (int)ImgList_TreeView.Template2FoldersRoot;
+                        this.m_inTreeNode.SelectedImageIndex = (int)ImgList_TreeView.Template2FoldersRoot;
                         this.m_inTreeNode.Tag = this.m_ID;
                         this.m_IsNew = false;
                         this.RefreshConfiguration();

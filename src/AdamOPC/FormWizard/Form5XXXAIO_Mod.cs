@@ -33,9 +33,9 @@ namespace AdamOPC.FormWizard
         private void InitialControl()
         {
             cbxConv.Items.Add("<Not Assigned>");
-            for (Int32 i = 0; i < treeView.Nodes[1].Nodes.Count; i++)
+            for (Int32 i = 0; i < treeView.Nodes[(int)Idx_TreeView.Conversions].Nodes.Count; i++)
             {
-                cbxConv.Items.Add(treeView.Nodes[1].Nodes[i].Text);
+                cbxConv.Items.Add(treeView.Nodes[(int)Idx_TreeView.Conversions].Nodes[i].Text);
             }
             cbxConv.SelectedIndex = 0;
         }
@@ -78,7 +78,7 @@ namespace AdamOPC.FormWizard
                         if (m_WD.m_Slot_IdxConv[m_iIdx][j] == 0)
                             listViewInfo.Items[j].SubItems.Add("<Not Assigned>");
                         else
-                            listViewInfo.Items[j].SubItems.Add(treeView.Nodes[1].Nodes[m_WD.m_Slot_IdxConv[m_iIdx][j] - 1].Text);
+                            listViewInfo.Items[j].SubItems.Add(treeView.Nodes[(int)Idx_TreeView.Conversions].Nodes[m_WD.m_Slot_IdxConv[m_iIdx][j] - 1].Text);
                     }
                 }
                 else if (m_WD.Apax5000ModuleTypes[m_iIdx] == Apax5000Type.Apax5080)
@@ -95,7 +95,7 @@ namespace AdamOPC.FormWizard
                         if (m_WD.m_Slot_IdxConv[m_iIdx][j] == 0)
                             listViewInfo.Items[j].SubItems.Add("<Not Assigned>");
                         else
-                            listViewInfo.Items[j].SubItems.Add(treeView.Nodes[1].Nodes[m_WD.m_Slot_IdxConv[m_iIdx][j] - 1].Text);
+                            listViewInfo.Items[j].SubItems.Add(treeView.Nodes[(int)Idx_TreeView.Conversions].Nodes[m_WD.m_Slot_IdxConv[m_iIdx][j] - 1].Text);
                     }
                 }
                 else
@@ -112,7 +112,7 @@ namespace AdamOPC.FormWizard
                         if (m_WD.m_Slot_IdxConv[m_iIdx][j] == 0)
                             listViewInfo.Items[j].SubItems.Add("<Not Assigned>");
                         else
-                            listViewInfo.Items[j].SubItems.Add(treeView.Nodes[1].Nodes[m_WD.m_Slot_IdxConv[m_iIdx][j] - 1].Text);
+                            listViewInfo.Items[j].SubItems.Add(treeView.Nodes[(int)Idx_TreeView.Conversions].Nodes[m_WD.m_Slot_IdxConv[m_iIdx][j] - 1].Text);
                     }                   
                 }
             }
@@ -132,7 +132,7 @@ namespace AdamOPC.FormWizard
                         if (m_WD.m_Slot_IdxConv[m_iIdx][j] == 0)
                             listViewInfo.Items[j].SubItems.Add("<Not Assigned>");
                         else
-                            listViewInfo.Items[j].SubItems.Add(treeView.Nodes[1].Nodes[m_WD.m_Slot_IdxConv[m_iIdx][j] - 1].Text);
+                            listViewInfo.Items[j].SubItems.Add(treeView.Nodes[(int)Idx_TreeView.Conversions].Nodes[m_WD.m_Slot_IdxConv[m_iIdx][j] - 1].Text);
                     }
                 }
                 else if ((m_WD.Adam5000ModuleTypes[m_iIdx] == Adam5000Type.Adam5080)
@@ -150,7 +150,7 @@ namespace AdamOPC.FormWizard
                         if (m_WD.m_Slot_IdxConv[m_iIdx][j] == 0)
                             listViewInfo.Items[j].SubItems.Add("<Not Assigned>");
                         else
-                            listViewInfo.Items[j].SubItems.Add(treeView.Nodes[1].Nodes[m_WD.m_Slot_IdxConv[m_iIdx][j] - 1].Text);
+                            listViewInfo.Items[j].SubItems.Add(treeView.Nodes[(int)Idx_TreeView.Conversions].Nodes[m_WD.m_Slot_IdxConv[m_iIdx][j] - 1].Text);
                     }
                 }
                 else
@@ -167,7 +167,7 @@ namespace AdamOPC.FormWizard
                         if (m_WD.m_Slot_IdxConv[m_iIdx][j] == 0)
                             listViewInfo.Items[j].SubItems.Add("<Not Assigned>");
                         else
-                            listViewInfo.Items[j].SubItems.Add(treeView.Nodes[1].Nodes[m_WD.m_Slot_IdxConv[m_iIdx][j] - 1].Text);
+                            listViewInfo.Items[j].SubItems.Add(treeView.Nodes[(int)Idx_TreeView.Conversions].Nodes[m_WD.m_Slot_IdxConv[m_iIdx][j] - 1].Text);
                     }
                 }
             }
