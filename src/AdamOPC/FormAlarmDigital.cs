@@ -737,14 +737,14 @@ namespace AdamOPC
 
                 #region {定義ID屬性及ParentID屬性及Sequence屬性, 並設定 m_compMDB.dataSet.IDSequences的目前索引值}
 
-                Advantech.CompOPC.DataSetOPC.IDSequencesRow rowRow = iDSequencesDataTable.FindBySeqName("DigitalAlarmDefinitions");
-                alarmDefinitionsRow.ID = rowRow.ID;
-                rowRow.ID += 1;
+                Advantech.CompOPC.DataSetOPC.IDSequencesRow idRow_IDSequences = iDSequencesDataTable.FindBySeqName("DigitalAlarmDefinitions");
+                alarmDefinitionsRow.ID = idRow_IDSequences.ID;
+                idRow_IDSequences.ID += 1;
                 alarmDefinitionsRow.ParentID = 1;
 
-                Advantech.CompOPC.DataSetOPC.IDSequencesRow maxRow_IDSequences = iDSequencesDataTable.FindBySeqName("$DigitalAlarmDefinitions");
-                alarmDefinitionsRow.Sequence = maxRow_IDSequences.ID;
-                maxRow_IDSequences.ID += 1;
+                Advantech.CompOPC.DataSetOPC.IDSequencesRow sequenceRow_IDSequences = iDSequencesDataTable.FindBySeqName("$DigitalAlarmDefinitions");
+                alarmDefinitionsRow.Sequence = sequenceRow_IDSequences.ID;
+                sequenceRow_IDSequences.ID += 1;
 
 
                 //保存子檔案目前的索引值

@@ -927,9 +927,9 @@ namespace AdamOPC
                 seqRow.ID += 1;
                 row.ParentID = 1;
 
-                DataSetOPC.IDSequencesRow SeqRow = idSeqTable.FindBySeqName("$Conversions");
-                row.Sequence = SeqRow.ID;
-                SeqRow.ID += 1;
+                DataSetOPC.IDSequencesRow sequenceSeqRow = idSeqTable.FindBySeqName("$Conversions");
+                row.Sequence = sequenceSeqRow.ID;
+                sequenceSeqRow.ID += 1;
                 m_compMDB.UpdateData_IDSequences();
 
                 row.EndEdit();

@@ -100,9 +100,9 @@ namespace AdamOPC
             catch(Exception ex)
             {
                 string  errMessage  = ex.Message;
-                string  errMsg      = "Exception";
+                string  errCaption  = "Exception";
 
-                MessageBox.Show(errMessage, errMsg, MessageBoxButtons.OK, MessageBoxIcon.Error); 
+                MessageBox.Show(errMessage, errCaption, MessageBoxButtons.OK, MessageBoxIcon.Error); 
             }            
         }
 
@@ -183,9 +183,9 @@ namespace AdamOPC
                                     "'. DeviceParameters "+
                                     "with the name you specified already exists. "+
                                     "Specify a different DeviceParameters name.";
-                                string errMsg       = "Error";
+                                string errCaption   = "Error";
 
-                                MessageBox.Show(errMessage, errMsg, 
+                                MessageBox.Show(errMessage, errCaption, 
                                     MessageBoxButtons.OK, 
                                     MessageBoxIcon.Error); 
 								
@@ -223,9 +223,9 @@ namespace AdamOPC
                     else
                     {
                         string errMessage = "Failed to apply setting.";
-                        string errMsg       = "Error";
+                        string errCaption   = "Error";
 
-                        MessageBox.Show(errMessage, errMsg, MessageBoxButtons.OK, MessageBoxIcon.Error); 
+                        MessageBox.Show(errMessage, errCaption, MessageBoxButtons.OK, MessageBoxIcon.Error); 
                         return false;
                     }
                    
@@ -234,9 +234,9 @@ namespace AdamOPC
                 {
                     string errMessage = "Failed to apply setting. " + 
                         "Can not get the information of database!";
-                    string errMsg       = "Error";
+                    string errCaption   = "Error";
 
-                    MessageBox.Show(errMessage, errMsg, MessageBoxButtons.OK, MessageBoxIcon.Error); 
+                    MessageBox.Show(errMessage, errCaption, MessageBoxButtons.OK, MessageBoxIcon.Error); 
                     return false;
                     
                 }
@@ -245,9 +245,9 @@ namespace AdamOPC
             catch(Exception ex)
             {
                 string errMessage   = ex.Message;
-                string errMsg       = "Error";
+                string errCaption   = "Error";
 
-                MessageBox.Show(errMessage, errMsg, MessageBoxButtons.OK, MessageBoxIcon.Error); 
+                MessageBox.Show(errMessage, errCaption, MessageBoxButtons.OK, MessageBoxIcon.Error); 
                 return false;
             }
         }
@@ -259,9 +259,9 @@ namespace AdamOPC
                 string errMessage = "Can't update DeviceParameters '\\\\" + 
                         treeView.SelectedNode.Parent.FullPath + "\\<empty>'."+
                         " Value in field 'Name' is require.";
-                string errMsg       = "Error";
+                string errCaption   = "Error";
 
-                MessageBox.Show(errMessage, errMsg, MessageBoxButtons.OK, MessageBoxIcon.Error); 
+                MessageBox.Show(errMessage, errCaption, MessageBoxButtons.OK, MessageBoxIcon.Error); 
 
                 return false;
             }
@@ -410,9 +410,9 @@ namespace AdamOPC
                             "'. DeviceParameters "+
                             "with the name you specified already exists. "+
                             "Specify a different DeviceParameters name.";
-                        string errMsg       = "Error";
+                        string errCaption   = "Error";
 
-                        MessageBox.Show(errMessage, errMsg, 
+                        MessageBox.Show(errMessage, errCaption, 
                             MessageBoxButtons.OK, 
                             MessageBoxIcon.Error); 
 								
@@ -502,9 +502,9 @@ namespace AdamOPC
                 else
                 {
                     string errMessage = "Failed to add new device parameter.";
-                    string errMsg       = "Error";
+                    string errCaption   = "Error";
 
-                    MessageBox.Show(errMessage, errMsg, MessageBoxButtons.OK, MessageBoxIcon.Error); 
+                    MessageBox.Show(errMessage, errCaption, MessageBoxButtons.OK, MessageBoxIcon.Error); 
                     return false;
                 }
                 return true;
@@ -512,9 +512,9 @@ namespace AdamOPC
             catch(Exception ex)
             {
                 string  errMessage  = ex.Message;
-                string  errMsg      = "Exception";
+                string  errCaption  = "Exception";
 
-                MessageBox.Show(errMessage, errMsg, MessageBoxButtons.OK, MessageBoxIcon.Error); 
+                MessageBox.Show(errMessage, errCaption, MessageBoxButtons.OK, MessageBoxIcon.Error); 
                 return false;
             }            
         }

@@ -330,8 +330,8 @@ namespace AdamOPC
             }
             for (int i = 0; i < txtName.Text.Length; i++)
             {
-                byte[] B1 = System.Text.Encoding.ASCII.GetBytes(txtName.Text.Substring(i, 1));
-                if ((B1[0] < 65 || B1[0] > 90) && (B1[0] < 97 || B1[0] > 122) && (B1[0] < 48 || B1[0] > 57) && (B1[0] != 95) || B1[0] == 32)
+                byte[] BChar = System.Text.Encoding.ASCII.GetBytes(txtName.Text.Substring(i, 1));
+                if ((BChar[0] < 65 || BChar[0] > 90) && (BChar[0] < 97 || BChar[0] > 122) && (BChar[0] < 48 || BChar[0] > 57) && (BChar[0] != 95) || BChar[0] == 32)
                 {
                     string strMessage = "Can't update Folder '\\\\" + treeView.SelectedNode.Parent.FullPath + "\\" +
                         txtName.Text + "'. Folder name contain invalid character(s).";
@@ -508,9 +508,9 @@ namespace AdamOPC
         {
             if (m_bIsModified)
             {
-                string strKeyPointBr = "The data has been changed.\nDo you want to save the changes?";
-                string strKeyPointBrCaption = "Confirm";
-                if (MessageBox.Show(strKeyPointBr, strKeyPointBrCaption, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                string strMessage = "The data has been changed.\nDo you want to save the changes?";
+                string strcaption = "Confirm";
+                if (MessageBox.Show(strMessage, strcaption, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     if (m_IsNew) NewOne(); else ApplyDataSet();                   
                 }
@@ -538,7 +538,7 @@ namespace AdamOPC
                     }
                 }
 
-                DataSetOPC.IDSequencesDataTable IDSequATable = m_compMDB.dataSet.IDSequences;
+                DataSetOPC.IDSequencesDataTable IDSequencesTable = m_compMDB.dataSet.IDSequences;
                 DataSetOPC.FoldersDataTable FoldersTable = m_compMDB.dataSet.Folders;
 
                 //Folder
@@ -577,12 +577,12 @@ namespace AdamOPC
                     NewFoldersTableRow.SetTemplateIDParamNull();
                 }
                 
-                DataSetOPC.IDSequencesRow IDSequATableRow = IDSequATable.FindBySeqName("Folders");
-                NewFoldersTableRow.ID = (int)IDSequATableRow.ID; IDSequATableRow.ID += 1;
+                DataSetOPC.IDSequencesRow IDSequencesTableRow = IDSequencesTable.FindBySeqName("Folders");
+                NewFoldersTableRow.ID = (int)IDSequencesTableRow.ID; IDSequencesTableRow.ID += 1;
                 NewFoldersTableRow.ParentID = GetFolderParentID(m_inTreeNode);
-                DataSetOPC.IDSequencesRow IDSequATableRowFolders = IDSequATable.FindBySeqName("$Folders");
-                NewFoldersTableRow.Sequence = IDSequATableRowFolders.ID;
-                IDSequATableRowFolders.ID += 1;    
+                DataSetOPC.IDSequencesRow IDSequencesTableRowFolders = IDSequencesTable.FindBySeqName("$Folders");
+                NewFoldersTableRow.Sequence = IDSequencesTableRowFolders.ID;
+                IDSequencesTableRowFolders.ID += 1;    
                 m_compMDB.UpdateData_IDSequences();
                 if (m_inTreeNode.Parent.ImageIndex == (int)ImgList_TreeView.FolderClose) NewFoldersTableRow.RecursiveParentID = (int)m_inTreeNode.Parent.Tag; else NewFoldersTableRow.SetRecursiveParentIDNull();
                 NewFoldersTableRow.EndEdit();

@@ -139,12 +139,12 @@ namespace AdamOPC
 
             if (m_DataMultiply.bSubTree == true)
             {
-                DataRow[] rows2 = m_compMDB.dataSet.Devices.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                DataRow[] deviceRows = m_compMDB.dataSet.Devices.Select("ParentID = '" + i_iSourceID.ToString() + "'");
                 
-                for (int iCol = 0; iCol < rows2.Length; iCol++)
+                for (int iCol = 0; iCol < deviceRows.Length; iCol++)
                 {
-                    DevicesRow dr2 = (DevicesRow)rows2[iCol];
-                    if (Copy_Devices(dr2.Name, i_tBaseNode.LastNode, dr2.ID) == false)
+                    DevicesRow deviceRow = (DevicesRow)deviceRows[iCol];
+                    if (Copy_Devices(deviceRow.Name, i_tBaseNode.LastNode, deviceRow.ID) == false)
                         return false;
                 }
             }
@@ -212,24 +212,24 @@ namespace AdamOPC
             if (m_DataMultiply.bSubTree == true)
             {
                 // Folders
-                DataRow[] rows2 = m_compMDB.dataSet.Folders.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                DataRow[] folderRows = m_compMDB.dataSet.Folders.Select("ParentID = '" + i_iSourceID.ToString() + "'");
                 
-                for (int iCol = 0; iCol < rows2.Length; iCol++)
+                for (int iCol = 0; iCol < folderRows.Length; iCol++)
                 {
-                    FoldersRow dr2 = (FoldersRow)rows2[iCol];
-                    if (dr2.IsRecursiveParentIDNull() == true)
+                    FoldersRow folderRow = (FoldersRow)folderRows[iCol];
+                    if (folderRow.IsRecursiveParentIDNull() == true)
                     {
-                        if (Copy_Folders(dr2.Name, i_tBaseNode.LastNode, dr2.ID, i_iSourceID) == false)
+                        if (Copy_Folders(folderRow.Name, i_tBaseNode.LastNode, folderRow.ID, i_iSourceID) == false)
                             return false;
                     }
                 }
 
-                DataRow[] rows3 = m_compMDB.dataSet.DataItemsRoot.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                DataRow[] itemRows = m_compMDB.dataSet.DataItemsRoot.Select("ParentID = '" + i_iSourceID.ToString() + "'");
                 
-                for (int iCol = 0; iCol < rows3.Length; iCol++)
+                for (int iCol = 0; iCol < itemRows.Length; iCol++)
                 {
-                    DataItemsRootRow dr3 = (DataItemsRootRow)rows3[iCol];
-                    if (Copy_DataItemsRoot(dr3.Name, i_tBaseNode.LastNode, dr3.ID, dr3.StartingAddress) == false)
+                    DataItemsRootRow itemRow = (DataItemsRootRow)itemRows[iCol];
+                    if (Copy_DataItemsRoot(itemRow.Name, i_tBaseNode.LastNode, itemRow.ID, itemRow.StartingAddress) == false)
                         return false;
                 }
             }
@@ -311,27 +311,27 @@ namespace AdamOPC
             {
                 // Folders
                 // Port, Devices trace through RecursiveParentID
-                DataRow[] rows2 = m_compMDB.dataSet.Folders.Select("ParentID = '" + i_SourceDeviceParentID.ToString() + "'");
+                DataRow[] folderRows = m_compMDB.dataSet.Folders.Select("ParentID = '" + i_SourceDeviceParentID.ToString() + "'");
                 
-                for (int iCol = 0; iCol < rows2.Length; iCol++)
+                for (int iCol = 0; iCol < folderRows.Length; iCol++)
                 {
-                    FoldersRow dr2 = (FoldersRow)rows2[iCol];
-                    if (dr2.IsRecursiveParentIDNull() == false)
+                    FoldersRow folderRow = (FoldersRow)folderRows[iCol];
+                    if (folderRow.IsRecursiveParentIDNull() == false)
                     {
-                        if (dr2.RecursiveParentID == i_iSourceID)
+                        if (folderRow.RecursiveParentID == i_iSourceID)
                         {
-                            if (Copy_Folders_Recursive(dr2.Name, i_tBaseNode.Nodes[cntInsert], dr2.ID, i_SourceDeviceParentID, dr.ParentID) == false)
+                            if (Copy_Folders_Recursive(folderRow.Name, i_tBaseNode.Nodes[cntInsert], folderRow.ID, i_SourceDeviceParentID, dr.ParentID) == false)
                                 return false;
                         }
                     }
                 }
 
-                DataRow[] rows3 = m_compMDB.dataSet.DataItems.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                DataRow[] itemRows = m_compMDB.dataSet.DataItems.Select("ParentID = '" + i_iSourceID.ToString() + "'");
                 
-                for (int iCol = 0; iCol < rows3.Length; iCol++)
+                for (int iCol = 0; iCol < itemRows.Length; iCol++)
                 {
-                    DataItemsRow dr3 = (DataItemsRow)rows3[iCol];
-                    if (Copy_DataItems(dr3.Name, i_tBaseNode.Nodes[cntInsert], dr3.ID, dr3.StartingAddress) == false)
+                    DataItemsRow itemRow = (DataItemsRow)itemRows[iCol];
+                    if (Copy_DataItems(itemRow.Name, i_tBaseNode.Nodes[cntInsert], itemRow.ID, itemRow.StartingAddress) == false)
                         return false;
                 }
             }
@@ -410,27 +410,27 @@ namespace AdamOPC
             if (m_DataMultiply.bSubTree == true)
             {
                 // Folders
-                DataRow[] rows2 = m_compMDB.dataSet.Folders.Select("ParentID = '" + i_SourceDeviceParentID.ToString() + "'");
+                DataRow[] folderRows = m_compMDB.dataSet.Folders.Select("ParentID = '" + i_SourceDeviceParentID.ToString() + "'");
                 
-                for (int iCol = 0; iCol < rows2.Length; iCol++)
+                for (int iCol = 0; iCol < folderRows.Length; iCol++)
                 {
-                    FoldersRow dr2 = (FoldersRow)rows2[iCol];
-                    if (dr2.IsRecursiveParentIDNull() == false)
+                    FoldersRow folderRow = (FoldersRow)folderRows[iCol];
+                    if (folderRow.IsRecursiveParentIDNull() == false)
                     {
-                        if (dr2.RecursiveParentID == i_iSourceID)
+                        if (folderRow.RecursiveParentID == i_iSourceID)
                         {
-                            if (Copy_Folders_Recursive(dr2.Name, i_tBaseNode.LastNode, dr2.ID, i_SourceDeviceParentID, i_TargetDeviceParentID) == false)
+                            if (Copy_Folders_Recursive(folderRow.Name, i_tBaseNode.LastNode, folderRow.ID, i_SourceDeviceParentID, i_TargetDeviceParentID) == false)
                                 return false;
                         }
                     }
                 }
 
-                DataRow[] rows3 = m_compMDB.dataSet.DataItems.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                DataRow[] itemRows = m_compMDB.dataSet.DataItems.Select("ParentID = '" + i_iSourceID.ToString() + "'");
                 
-                for (int iCol = 0; iCol < rows3.Length; iCol++)
+                for (int iCol = 0; iCol < itemRows.Length; iCol++)
                 {
-                    DataItemsRow dr3 = (DataItemsRow)rows3[iCol];
-                    if (Copy_DataItems(dr3.Name, i_tBaseNode.LastNode, dr3.ID, dr3.StartingAddress) == false)
+                    DataItemsRow itemRow = (DataItemsRow)itemRows[iCol];
+                    if (Copy_DataItems(itemRow.Name, i_tBaseNode.LastNode, itemRow.ID, itemRow.StartingAddress) == false)
                         return false;
                 }
             }
@@ -628,24 +628,24 @@ namespace AdamOPC
             if (m_DataMultiply.bSubTree == true)
             {
                 // Folders
-                DataRow[] rows2 = m_compMDB.dataSet.Template1Folders.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                DataRow[] folderRows = m_compMDB.dataSet.Template1Folders.Select("ParentID = '" + i_iSourceID.ToString() + "'");
                 
-                for (int iCol = 0; iCol < rows2.Length; iCol++)
+                for (int iCol = 0; iCol < folderRows.Length; iCol++)
                 {
-                    Template1FoldersRow dr2 = (Template1FoldersRow)rows2[iCol];
-                    if (dr2.IsRecursiveParentIDNull() == true)
+                    Template1FoldersRow folderRow = (Template1FoldersRow)folderRows[iCol];
+                    if (folderRow.IsRecursiveParentIDNull() == true)
                     {
-                        if (Copy_Template1Folders(dr2.Name, i_tBaseNode.Nodes[cntInsert], dr2.ID, i_iSourceID) == false)
+                        if (Copy_Template1Folders(folderRow.Name, i_tBaseNode.Nodes[cntInsert], folderRow.ID, i_iSourceID) == false)
                             return false;
                     }
                 }
 
-                DataRow[] rows3 = m_compMDB.dataSet.Template1DataItemsRoot.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                DataRow[] itemRows = m_compMDB.dataSet.Template1DataItemsRoot.Select("ParentID = '" + i_iSourceID.ToString() + "'");
                 
-                for (int iCol = 0; iCol < rows3.Length; iCol++)
+                for (int iCol = 0; iCol < itemRows.Length; iCol++)
                 {
-                    Template1DataItemsRootRow dr3 = (Template1DataItemsRootRow)rows3[iCol];
-                    if (Copy_Template1DataItemsRoot(dr3.Name, i_tBaseNode.Nodes[cntInsert], dr3.ID, dr3.StartingAddress) == false)
+                    Template1DataItemsRootRow itemRow = (Template1DataItemsRootRow)itemRows[iCol];
+                    if (Copy_Template1DataItemsRoot(itemRow.Name, i_tBaseNode.Nodes[cntInsert], itemRow.ID, itemRow.StartingAddress) == false)
                         return false;
                 }
             }
@@ -712,24 +712,24 @@ namespace AdamOPC
             if (m_DataMultiply.bSubTree == true)
             {
                 // Folders
-                DataRow[] rows2 = m_compMDB.dataSet.Template2Folders.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                DataRow[] folderRows = m_compMDB.dataSet.Template2Folders.Select("ParentID = '" + i_iSourceID.ToString() + "'");
                 
-                for (int iCol = 0; iCol < rows2.Length; iCol++)
+                for (int iCol = 0; iCol < folderRows.Length; iCol++)
                 {
-                    Template2FoldersRow dr2 = (Template2FoldersRow)rows2[iCol];
-                    if (dr2.IsRecursiveParentIDNull() == true)
+                    Template2FoldersRow folderRow = (Template2FoldersRow)folderRows[iCol];
+                    if (folderRow.IsRecursiveParentIDNull() == true)
                     {
-                        if (Copy_Template2Folders(dr2.Name, i_tBaseNode.LastNode, dr2.ID, i_iSourceID) == false)
+                        if (Copy_Template2Folders(folderRow.Name, i_tBaseNode.LastNode, folderRow.ID, i_iSourceID) == false)
                             return false;
                     }
                 }
 
-                DataRow[] rows3 = m_compMDB.dataSet.Template2DataItemsRoot.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                DataRow[] itemRows = m_compMDB.dataSet.Template2DataItemsRoot.Select("ParentID = '" + i_iSourceID.ToString() + "'");
                 
-                for (int iCol = 0; iCol < rows3.Length; iCol++)
+                for (int iCol = 0; iCol < itemRows.Length; iCol++)
                 {
-                    Template2DataItemsRootRow dr3 = (Template2DataItemsRootRow)rows3[iCol];
-                    if (Copy_Template2DataItemsRoot(dr3.Name, i_tBaseNode.LastNode, dr3.ID, dr3.StartingAddressOffset) == false)
+                    Template2DataItemsRootRow itemRow = (Template2DataItemsRootRow)itemRows[iCol];
+                    if (Copy_Template2DataItemsRoot(itemRow.Name, i_tBaseNode.LastNode, itemRow.ID, itemRow.StartingAddressOffset) == false)
                         return false;
                 }
             }
@@ -810,27 +810,27 @@ namespace AdamOPC
             if (m_DataMultiply.bSubTree == true)
             {
                 // Folders
-                DataRow[] rows2 = m_compMDB.dataSet.Template1Folders.Select("ParentID = '" + i_SourceDeviceParentID.ToString() + "'");
+                DataRow[] folderRows = m_compMDB.dataSet.Template1Folders.Select("ParentID = '" + i_SourceDeviceParentID.ToString() + "'");
                 
-                for (int iCol = 0; iCol < rows2.Length; iCol++)
+                for (int iCol = 0; iCol < folderRows.Length; iCol++)
                 {
-                    Template1FoldersRow dr2 = (Template1FoldersRow)rows2[iCol];
-                    if (dr2.IsRecursiveParentIDNull() == false)
+                    Template1FoldersRow folderRow = (Template1FoldersRow)folderRows[iCol];
+                    if (folderRow.IsRecursiveParentIDNull() == false)
                     {
-                        if (dr2.RecursiveParentID == i_iSourceID)
+                        if (folderRow.RecursiveParentID == i_iSourceID)
                         {
-                            if (Copy_Template1Folders_Recursive(dr2.Name, i_tBaseNode.Nodes[cntInsert], dr2.ID, i_SourceDeviceParentID, dr.ParentID) == false)
+                            if (Copy_Template1Folders_Recursive(folderRow.Name, i_tBaseNode.Nodes[cntInsert], folderRow.ID, i_SourceDeviceParentID, dr.ParentID) == false)
                                 return false;
                         }
                     }
                 }
 
-                DataRow[] rows3 = m_compMDB.dataSet.Template1DataItems.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                DataRow[] itemRows = m_compMDB.dataSet.Template1DataItems.Select("ParentID = '" + i_iSourceID.ToString() + "'");
                 
-                for (int iCol = 0; iCol < rows3.Length; iCol++)
+                for (int iCol = 0; iCol < itemRows.Length; iCol++)
                 {
-                    Template1DataItemsRow dr3 = (Template1DataItemsRow)rows3[iCol];
-                    if (Copy_Template1DataItems(dr3.Name, i_tBaseNode.Nodes[cntInsert], dr3.ID, dr3.StartingAddress) == false)
+                    Template1DataItemsRow itemRow = (Template1DataItemsRow)itemRows[iCol];
+                    if (Copy_Template1DataItems(itemRow.Name, i_tBaseNode.Nodes[cntInsert], itemRow.ID, itemRow.StartingAddress) == false)
                         return false;
                 }
             }
@@ -909,27 +909,27 @@ namespace AdamOPC
             if (m_DataMultiply.bSubTree == true)
             {
                 // Folders
-                DataRow[] rows2 = m_compMDB.dataSet.Template1Folders.Select("ParentID = '" + i_SourceDeviceParentID.ToString() + "'");
+                DataRow[] folderRows = m_compMDB.dataSet.Template1Folders.Select("ParentID = '" + i_SourceDeviceParentID.ToString() + "'");
                 
-                for (int iCol = 0; iCol < rows2.Length; iCol++)
+                for (int iCol = 0; iCol < folderRows.Length; iCol++)
                 {
-                    Template1FoldersRow dr2 = (Template1FoldersRow)rows2[iCol];
-                    if (dr2.IsRecursiveParentIDNull() == false)
+                    Template1FoldersRow folderRow = (Template1FoldersRow)folderRows[iCol];
+                    if (folderRow.IsRecursiveParentIDNull() == false)
                     {
-                        if (dr2.RecursiveParentID == i_iSourceID)
+                        if (folderRow.RecursiveParentID == i_iSourceID)
                         {
-                            if (Copy_Template1Folders_Recursive(dr2.Name, i_tBaseNode.LastNode, dr2.ID, i_SourceDeviceParentID, i_TargetDeviceParentID) == false)
+                            if (Copy_Template1Folders_Recursive(folderRow.Name, i_tBaseNode.LastNode, folderRow.ID, i_SourceDeviceParentID, i_TargetDeviceParentID) == false)
                                 return false;
                         }
                     }
                 }
 
-                DataRow[] rows3 = m_compMDB.dataSet.Template1DataItems.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                DataRow[] itemRows = m_compMDB.dataSet.Template1DataItems.Select("ParentID = '" + i_iSourceID.ToString() + "'");
                 
-                for (int iCol = 0; iCol < rows3.Length; iCol++)
+                for (int iCol = 0; iCol < itemRows.Length; iCol++)
                 {
-                    Template1DataItemsRow dr3 = (Template1DataItemsRow)rows3[iCol];
-                    if (Copy_Template1DataItems(dr3.Name, i_tBaseNode.LastNode, dr3.ID, dr3.StartingAddress) == false)
+                    Template1DataItemsRow itemRow = (Template1DataItemsRow)itemRows[iCol];
+                    if (Copy_Template1DataItems(itemRow.Name, i_tBaseNode.LastNode, itemRow.ID, itemRow.StartingAddress) == false)
                         return false;
                 }
             }
@@ -1010,27 +1010,27 @@ namespace AdamOPC
             if (m_DataMultiply.bSubTree == true)
             {
                 // Folders
-                DataRow[] rows2 = m_compMDB.dataSet.Template2Folders.Select("ParentID = '" + i_SourceDeviceParentID.ToString() + "'");
+                DataRow[] folderRows = m_compMDB.dataSet.Template2Folders.Select("ParentID = '" + i_SourceDeviceParentID.ToString() + "'");
                 
-                for (int iCol = 0; iCol < rows2.Length; iCol++)
+                for (int iCol = 0; iCol < folderRows.Length; iCol++)
                 {
-                    Template2FoldersRow dr2 = (Template2FoldersRow)rows2[iCol];
-                    if (dr2.IsRecursiveParentIDNull() == false)
+                    Template2FoldersRow folderRow = (Template2FoldersRow)folderRows[iCol];
+                    if (folderRow.IsRecursiveParentIDNull() == false)
                     {
-                        if (dr2.RecursiveParentID == i_iSourceID)
+                        if (folderRow.RecursiveParentID == i_iSourceID)
                         {
-                            if (Copy_Template2Folders_Recursive(dr2.Name, i_tBaseNode.Nodes[cntInsert], dr2.ID, i_SourceDeviceParentID, dr.ParentID) == false)
+                            if (Copy_Template2Folders_Recursive(folderRow.Name, i_tBaseNode.Nodes[cntInsert], folderRow.ID, i_SourceDeviceParentID, dr.ParentID) == false)
                                 return false;
                         }
                     }
                 }
 
-                DataRow[] rows3 = m_compMDB.dataSet.Template2DataItems.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                DataRow[] itemRows = m_compMDB.dataSet.Template2DataItems.Select("ParentID = '" + i_iSourceID.ToString() + "'");
                 
-                for (int iCol = 0; iCol < rows3.Length; iCol++)
+                for (int iCol = 0; iCol < itemRows.Length; iCol++)
                 {
-                    Template2DataItemsRow dr3 = (Template2DataItemsRow)rows3[iCol];
-                    if (Copy_Template2DataItems(dr3.Name, i_tBaseNode.Nodes[cntInsert], dr3.ID, dr3.StartingAddressOffset) == false)
+                    Template2DataItemsRow itemRow = (Template2DataItemsRow)itemRows[iCol];
+                    if (Copy_Template2DataItems(itemRow.Name, i_tBaseNode.Nodes[cntInsert], itemRow.ID, itemRow.StartingAddressOffset) == false)
                         return false;
                 }
             }
@@ -1109,27 +1109,27 @@ namespace AdamOPC
             if (m_DataMultiply.bSubTree == true)
             {
                 // Folders
-                DataRow[] rows2 = m_compMDB.dataSet.Template2Folders.Select("ParentID = '" + i_SourceDeviceParentID.ToString() + "'");
+                DataRow[] folderRows = m_compMDB.dataSet.Template2Folders.Select("ParentID = '" + i_SourceDeviceParentID.ToString() + "'");
                 
-                for (int iCol = 0; iCol < rows2.Length; iCol++)
+                for (int iCol = 0; iCol < folderRows.Length; iCol++)
                 {
-                    Template2FoldersRow dr2 = (Template2FoldersRow)rows2[iCol];
-                    if (dr2.IsRecursiveParentIDNull() == false) 
+                    Template2FoldersRow folderRow = (Template2FoldersRow)folderRows[iCol];
+                    if (folderRow.IsRecursiveParentIDNull() == false) 
                     {
-                        if (dr2.RecursiveParentID == i_iSourceID)
+                        if (folderRow.RecursiveParentID == i_iSourceID)
                         {
-                            if (Copy_Template2Folders_Recursive(dr2.Name, i_tBaseNode.LastNode, dr2.ID, i_SourceDeviceParentID, i_TargetDeviceParentID) == false)
+                            if (Copy_Template2Folders_Recursive(folderRow.Name, i_tBaseNode.LastNode, folderRow.ID, i_SourceDeviceParentID, i_TargetDeviceParentID) == false)
                                 return false;
                         }
                     }
                 }
 
-                DataRow[] rows3 = m_compMDB.dataSet.Template2DataItems.Select("ParentID = '" + i_iSourceID.ToString() + "'");
+                DataRow[] itemRows = m_compMDB.dataSet.Template2DataItems.Select("ParentID = '" + i_iSourceID.ToString() + "'");
                 
-                for (int iCol = 0; iCol < rows3.Length; iCol++)
+                for (int iCol = 0; iCol < itemRows.Length; iCol++)
                 {
-                    Template2DataItemsRow dr3 = (Template2DataItemsRow)rows3[iCol];
-                    if (Copy_Template2DataItems(dr3.Name, i_tBaseNode.LastNode, dr3.ID, dr3.StartingAddressOffset) == false)
+                    Template2DataItemsRow itemRow = (Template2DataItemsRow)itemRows[iCol];
+                    if (Copy_Template2DataItems(itemRow.Name, i_tBaseNode.LastNode, itemRow.ID, itemRow.StartingAddressOffset) == false)
                         return false;
                 }
             }
@@ -1763,9 +1763,8 @@ namespace AdamOPC
                 }
                 else if (treeView.SelectedNode.ImageIndex == (int)ImgList_TreeView.FolderClose)
                 {
-                    FoldersRow dr1;
-                    dr1 = m_compMDB.dataSet.Folders.FindByID((int)treeView.SelectedNode.Tag);
-                    bResult = Copy_Folders(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, dr1.ParentID);
+                    FoldersRow folderRow = m_compMDB.dataSet.Folders.FindByID((int)treeView.SelectedNode.Tag);
+                    bResult = Copy_Folders(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, folderRow.ParentID);
                 }
                 else if (treeView.SelectedNode.ImageIndex == (int)ImgList_TreeView.Template1FoldersRoot)
                 {
@@ -1777,15 +1776,13 @@ namespace AdamOPC
                 }
                 else if (treeView.SelectedNode.ImageIndex == (int)ImgList_TreeView.Template1FolderClose)
                 {
-                    Template1FoldersRow dr1;
-                    dr1 = m_compMDB.dataSet.Template1Folders.FindByID((int)treeView.SelectedNode.Tag);
-                    bResult = Copy_Template1Folders(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, dr1.ParentID);
+                    Template1FoldersRow folderRow = m_compMDB.dataSet.Template1Folders.FindByID((int)treeView.SelectedNode.Tag);
+                    bResult = Copy_Template1Folders(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, folderRow.ParentID);
                 }
                 else if (treeView.SelectedNode.ImageIndex == (int)ImgList_TreeView.Template2FolderClose)
                 {
-                    Template2FoldersRow dr1;
-                    dr1 = m_compMDB.dataSet.Template2Folders.FindByID((int)treeView.SelectedNode.Tag);
-                    bResult = Copy_Template2Folders(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, dr1.ParentID);
+                    Template2FoldersRow folderRow = m_compMDB.dataSet.Template2Folders.FindByID((int)treeView.SelectedNode.Tag);
+                    bResult = Copy_Template2Folders(strSrcTitle, treeView.SelectedNode.Parent, (int)treeView.SelectedNode.Tag, folderRow.ParentID);
                 }
                 else if (treeView.SelectedNode.ImageIndex == (int)ImgList_TreeView.AIOChOff)
                 {

@@ -868,8 +868,8 @@ namespace AdamOPC
                 Step = Convert.ToInt32(txtStep.Text);
 
                 DataSetOPC.IDSequencesDataTable SeqTable = m_compMDB.dataSet.IDSequences;
-                DataSetOPC.SimulationSignalsDataTable OPC1 = m_compMDB.dataSet.SimulationSignals;
-                DataSetOPC.SimulationSignalsRow OPCNewRow = OPC1.NewSimulationSignalsRow();
+                DataSetOPC.SimulationSignalsDataTable SigTable = m_compMDB.dataSet.SimulationSignals;
+                DataSetOPC.SimulationSignalsRow OPCNewRow = SigTable.NewSimulationSignalsRow();
                 OPCNewRow.BeginEdit();
                 
                 OPCNewRow.Name = txtName.Text;
@@ -910,7 +910,7 @@ namespace AdamOPC
                 
                 m_compMDB.UpdateData_IDSequences();
                 OPCNewRow.EndEdit();
-                OPC1.AddSimulationSignalsRow(OPCNewRow);
+                SigTable.AddSimulationSignalsRow(OPCNewRow);
                 if (m_compMDB.UpdateData_SimulationSignals())
                 {
                     IsModifiedState(false);
