@@ -789,12 +789,10 @@ namespace AdamOPC
     /// </Description>
         private void btnApply_Click(object sender, EventArgs e)
         {
-            {
-                if (m_IsNew)
-                    NewOne();
-                else
-                    ApplyDataSet();
-            }
+            if (m_IsNew)
+                NewOne();
+            else
+                ApplyDataSet();
         }
 
     /// <Description>
@@ -940,7 +938,7 @@ namespace AdamOPC
                     IsModifiedState(false);
                     m_ID = row.ID;
                     m_inTreeNode.Text = txtName.Text;
-                    m_inTreeNode.NodeFont = (new System.Drawing.Font(treeView.Font, System.Drawing.FontStyle.Regular));
+                    m_inTreeNode.NodeFont = new System.Drawing.Font(treeView.Font, System.Drawing.FontStyle.Regular);
                     m_inTreeNode.ImageIndex = (int)ImgList_TreeView.Conversions;
                     m_inTreeNode.SelectedImageIndex = (int)ImgList_TreeView.Conversions;
                     m_inTreeNode.Tag = m_ID;

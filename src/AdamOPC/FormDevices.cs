@@ -528,15 +528,12 @@ namespace AdamOPC
             {
                 if (e.KeyChar == '\r')
                 {
-                    if (e.KeyChar == '\r')
+                    if (btnApply.Enabled == true)
                     {
-                        if (btnApply.Enabled == true)
-                        {
-                            if (m_IsNew == true)
-                                NewOne();
-                            else
-                                ApplyDataSet();
-                        }
+                        if (m_IsNew == true)
+                            NewOne();
+                        else
+                            ApplyDataSet();
                     }
                     e.Handled = false;
                 }

@@ -578,7 +578,7 @@ namespace AdamOPC
                 }
                 
                 DataSetOPC.IDSequencesRow IDSequencesTableRow = IDSequencesTable.FindBySeqName("Folders");
-                NewFoldersTableRow.ID = (int)IDSequencesTableRow.ID; IDSequencesTableRow.ID += 1;
+                NewFoldersTableRow.ID = IDSequencesTableRow.ID; IDSequencesTableRow.ID += 1;
                 NewFoldersTableRow.ParentID = GetFolderParentID(m_inTreeNode);
                 DataSetOPC.IDSequencesRow IDSequencesTableRowFolders = IDSequencesTable.FindBySeqName("$Folders");
                 NewFoldersTableRow.Sequence = IDSequencesTableRowFolders.ID;

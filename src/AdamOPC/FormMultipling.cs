@@ -119,7 +119,6 @@ namespace AdamOPC
 
             if (m_compMDB.UpdateData_Ports() == true)
             {
-                // For porting
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
@@ -191,7 +190,6 @@ namespace AdamOPC
 
             if (m_compMDB.UpdateData_Devices() == true)
             {
-                // For porting
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
@@ -278,7 +276,6 @@ namespace AdamOPC
 
             if (m_compMDB.UpdateData_Folders() == true)
             {
-                // For porting
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
@@ -389,7 +386,6 @@ namespace AdamOPC
 
             if (m_compMDB.UpdateData_Folders() == true)
             {
-                // For porting
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
@@ -476,7 +472,6 @@ namespace AdamOPC
 
             if (m_compMDB.UpdateData_Conversions() == true)
             {
-                // For porting
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
@@ -535,7 +530,6 @@ namespace AdamOPC
 
             if (m_compMDB.UpdateData_SimulationSignals() == true)
             {
-                // For porting
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
@@ -596,7 +590,6 @@ namespace AdamOPC
 
             if (m_compMDB.UpdateData_Template1FoldersRoot() == true)
             {
-                // For porting
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
@@ -691,7 +684,6 @@ namespace AdamOPC
 
             if (m_compMDB.UpdateData_Template2FoldersRoot() == true)
             {
-                // For porting
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
@@ -778,7 +770,6 @@ namespace AdamOPC
 
             if (m_compMDB.UpdateData_Template1Folders() == true)
             {
-                // For porting
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
@@ -888,7 +879,6 @@ namespace AdamOPC
 
             if (m_compMDB.UpdateData_Template1Folders() == true)
             {
-                // For porting
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
@@ -978,7 +968,6 @@ namespace AdamOPC
 
             if (m_compMDB.UpdateData_Template2Folders() == true)
             {
-                // For porting
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
@@ -1088,7 +1077,6 @@ namespace AdamOPC
 
             if (m_compMDB.UpdateData_Template2Folders() == true)
             {
-                // For porting
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
@@ -1177,7 +1165,6 @@ namespace AdamOPC
 
             if (m_compMDB.UpdateData_DataItemsRoot() == true)
             {
-                // For porting
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
@@ -1239,7 +1226,6 @@ namespace AdamOPC
 
             if (m_compMDB.UpdateData_DataItems() == true)
             {
-                // For porting
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
@@ -1300,7 +1286,6 @@ namespace AdamOPC
 
             if (m_compMDB.UpdateData_Template1DataItemsRoot() == true)
             {
-                // For porting
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
@@ -1361,7 +1346,6 @@ namespace AdamOPC
 
             if (m_compMDB.UpdateData_Template1DataItems() == true)
             {
-                // For porting
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
@@ -1422,7 +1406,6 @@ namespace AdamOPC
 
             if (m_compMDB.UpdateData_Template2DataItemsRoot() == true)
             {
-                // For porting
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
@@ -1483,7 +1466,6 @@ namespace AdamOPC
 
             if (m_compMDB.UpdateData_Template2DataItems() == true)
             {
-                // For porting
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
@@ -1542,7 +1524,6 @@ namespace AdamOPC
 
             if (m_compMDB.UpdateData_DeviceParameters() == true)
             {
-                // For porting
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
@@ -1603,7 +1584,6 @@ namespace AdamOPC
 
             if (m_compMDB.UpdateData_LimitAlarmDefinitions() == true)
             {
-                // For porting
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;
@@ -1673,7 +1653,6 @@ namespace AdamOPC
 
             if (m_compMDB.UpdateData_DigitalAlarmDefinitions() == true)
             {
-                // For porting
                 treeView.BeginUpdate();
                 TreeNode tTipNode = new TreeNode(dr.Name);
                 tTipNode.Tag = dr.ID;

@@ -96,7 +96,7 @@ namespace AdamOPC
         {
             m_bIsModified = false; m_bRefreshConfiguration = true;
 
-            DataRow[] selectRows = ((DataTable)m_compMDB.dataSet.Ports).Select("ID = '" + m_ID + "'");
+            DataRow[] selectRows = m_compMDB.dataSet.Ports.Select("ID = '" + m_ID + "'");
 
             if (selectRows.Length == 1)
             {
@@ -163,17 +163,16 @@ namespace AdamOPC
         {
             try
             {
-                bool isCorrect = CheckInputName();
-                if (isCorrect == false)
+                if (CheckInputName() == false)
                     return false;
 
-                DataRow[] selectRows = ((DataTable)m_compMDB.dataSet.Ports).Select("ID = '" + m_ID + "'");
+                DataRow[] selectRows = m_compMDB.dataSet.Ports.Select("ID = '" + m_ID + "'");
 
                 if (selectRows.Length == 1)
                 {
                     DataSetOPC.PortsRow datarow = (DataSetOPC.PortsRow)selectRows[0];
 
-                    for (int i = 0; i < ((DataTable)m_compMDB.dataSet.Ports).Rows.Count; i++)
+                    for (int i = 0; i < m_compMDB.dataSet.Ports.Rows.Count; i++)
                     {
                         if (m_compMDB.dataSet.Ports[i].ID != m_ID)
                         {
@@ -451,11 +450,10 @@ namespace AdamOPC
         {
             try
             {
-                bool isCorrect = CheckInputName();
-                if (isCorrect == false)
+                if (CheckInputName() == false)
                     return false;
 
-                for (int i = 0; i < ((DataTable)m_compMDB.dataSet.Ports).Rows.Count; i++)
+                for (int i = 0; i < m_compMDB.dataSet.Ports.Rows.Count; i++)
                 {
                     if (txtName.Text == m_compMDB.dataSet.Ports[i].Name)
                     {
