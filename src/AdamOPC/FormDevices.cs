@@ -537,7 +537,7 @@ namespace AdamOPC
                     }
                     e.Handled = false;
                 }
-                else if (e.KeyChar == 8)
+                else if (e.KeyChar == (char)Keys.Back)
                     e.Handled = false;
                 else
                     e.Handled = true;

@@ -404,7 +404,7 @@ namespace AdamOPC
 
         private void ctlKeyPressEnterApply(KeyPressEventArgs e)
         {
-            if (e.KeyChar == 13) //key Enter
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 if (btnApply.Enabled)
                 {                      

@@ -8,9 +8,6 @@ namespace AdamOPC.FormWizard
 {
     public class Form5kSlots : System.Windows.Forms.Form
     {
-        private const int Apax5000DeviceType = 25000;
-        private const int Adam5000ChassisType = 5000;
-
         private enum enumImageIndex
         {
             AdamModuleImage = 0,
@@ -95,11 +92,11 @@ namespace AdamOPC.FormWizard
         {
             TreeNode node;
 
-            if ((int)m_WD.AdamDeviceType == Apax5000DeviceType)
+            if (m_WD.AdamDeviceType == AdamType.Apax5000)
             {
                 m_iSlotNum = 32;//5K module only can plug in 32 modules.
             }
-            else if ((int)m_WD.Adam5000ModuleType == Adam5000ChassisType)
+            else if (m_WD.Adam5000ModuleType == Adam5000Type.Adam5000)
             {
                 m_iSlotNum = 4;//Adam-5000
             }
@@ -112,7 +109,7 @@ namespace AdamOPC.FormWizard
             //Prepare the TreeView to be populated with new nodes.
             treeView5kSlot.Nodes.Clear();
             //Remove all nodes from the tree.
-            if ((int)m_WD.AdamDeviceType == Apax5000DeviceType)
+            if (m_WD.AdamDeviceType == AdamType.Apax5000)
             {
                 //StartSet the ROOT Node for Apax-5K
                 node = new TreeNode(m_WD.m_strDvzName, (int)enumImageIndex.AdamModule5000ModuleImage, (int)enumImageIndex.AdamModule5000ModuleImage);
@@ -128,7 +125,7 @@ namespace AdamOPC.FormWizard
             //Judge Adam-5K or Adam-5000
             for (int i = 0; i < m_iSlotNum; i++)
             {
-                if ((int)m_WD.AdamDeviceType == Apax5000DeviceType)
+                if (m_WD.AdamDeviceType == AdamType.Apax5000)
                 {
                     if (m_WD.Apax5000ModuleTypes[i] != Apax5000Type.NA)
                     {
@@ -152,7 +149,7 @@ namespace AdamOPC.FormWizard
             treeView5kSlot.ExpandAll();
             treeView5kSlot.SelectedNode = treeView5kSlot.Nodes[0];
 
-            if ((int)m_WD.AdamDeviceType == Apax5000DeviceType)
+            if (m_WD.AdamDeviceType == AdamType.Apax5000)
             {
                 //Record the modules slot into m_WD
                 for (int i = 0; i < 32; i++)
