@@ -778,6 +778,7 @@ namespace AdamOPC
                 }
                 else
                 {
+                    alarmDefinitionsDataTable.RemoveDigitalAlarmDefinitionsRow(alarmDefinitionsRow);
                     string strMessage = "Failed to add new digitalAlarmDefinitions.";
                     string strCaption = "Error";
                     MessageBox.Show(strMessage, strCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -947,6 +947,7 @@ namespace AdamOPC
                 }
                 else
                 {
+                    conversionTable.RemoveConversionsRow(row);
                     string text = "Failed to add new conversion.";
                     string title = "Error";
                     MessageBox.Show(text, title, MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -501,6 +501,7 @@ namespace AdamOPC
                 }
                 else
                 {
+                    deviceParametersDataTable.RemoveDeviceParametersRow(newDeviceParametersRow);
                     string errMessage = "Failed to add new device parameter.";
                     string errCaption   = "Error";
 

@@ -797,6 +797,7 @@ namespace AdamOPC
                 }
                 else
                 {
+                    table.RemoveDevicesRow(row);
                     string message_exist = "Failed to add new device.";
                     string caption_exist = "Error";
                     MessageBox.Show(message_exist, caption_exist, MessageBoxButtons.OK, MessageBoxIcon.Stop);

@@ -606,6 +606,7 @@ namespace AdamOPC
                 }
                 else
                 {
+                    FoldersTable.RemoveFoldersRow(NewFoldersTableRow);
                     string strMessage = "Failed to add new folder.";
                     string strcaption = "Error";
                     MessageBox.Show(strMessage, strcaption, MessageBoxButtons.OK, MessageBoxIcon.Hand);

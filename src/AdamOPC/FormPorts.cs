@@ -511,6 +511,7 @@ namespace AdamOPC
                 }
                 else
                 {
+                    portsDataTable.RemovePortsRow(portsRow);
                     string mstr_ErrorString = "Failed to add new port.";
                     string mstr_ErrorTitle = "Error";
 

@@ -926,6 +926,7 @@ namespace AdamOPC
                 }
                 else
                 {
+                    SigTable.RemoveSimulationSignalsRow(OPCNewRow);
                     String Msg = "Failed to add new simulation signal.";
                     String strCaption = "Error";
                     MessageBox.Show(Msg, strCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);

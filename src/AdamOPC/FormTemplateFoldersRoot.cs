@@ -483,6 +483,7 @@ namespace AdamOPC
                     }//if (this.m_compMDB.UpdateData_Template1FoldersRoot())
                     else
                     {
+                        dtTemplate1FoldersRoot.RemoveTemplate1FoldersRootRow(nr);
                         string error_message = "Failed to add new simple template root folder.";
                         string error_caption = "Error";
                         MessageBox.Show(error_message, error_caption,
@@ -544,6 +545,7 @@ namespace AdamOPC
                     }//if (this.m_compMDB.UpdateData_Template2FoldersRoot())
                     else
                     {
+                        dtTemplate2FoldersRoot.RemoveTemplate2FoldersRootRow(nr);
                         string error_message = "Failed to add new simple template root folder.";
                         string error_caption = "Error";
                         MessageBox.Show(error_message, error_caption,

@@ -189,6 +189,36 @@ namespace AdamOPC.Tests
             }
         }
 
+        // A new record whose write fails is taken back, so the next Apply adds it once.
+        [Theory]
+        [InlineData("New Port", "Failed to add new port.", "")]
+        [InlineData("New Device", "Failed to add new device.", "Address Space/COM1")]
+        [InlineData("New Folder", "Failed to add new folder.", "Address Space/COM1/Dev1")]
+        [InlineData("New Conversion", "Failed to add new conversion.", "")]
+        [InlineData("New Simulation Signal", "Failed to add new simulation signal.", "")]
+        [InlineData("New Device Parameters", "Failed to add new device parameter.", "")]
+        [InlineData("New Digital Alarm", "Failed to add new digitalAlarmDefinitions.", "")]
+        [InlineData("New Simple Template", "Failed to add new simple template root folder.", "")]
+        public void ANewRecordWhoseWriteFailedIsAddedOnTheNextApply(string menu, string message, string path)
+        {
+            string file = Config.Sample();
+            int rows = Reread(file).Tables.Cast<System.Data.DataTable>().Sum(t => t.Rows.Count);
+            using (FormMain main = UI.Open(file))
+            {
+                if (path.Length > 0)
+                    UI.Select(main, path.Split('/'));
+                UI.Menu(main, menu);
+                System.IO.File.Delete(file);
+                System.IO.Directory.CreateDirectory(file);
+                UI.Click(main, "btnApply");
+                System.IO.Directory.Delete(file);
+                UI.Click(main, "btnApply");
+
+                Assert.Equal(new[] { message }, UI.Messages);
+                Assert.Equal(rows + 1, Reread(file).Tables.Cast<System.Data.DataTable>().Sum(t => t.Rows.Count));
+            }
+        }
+
         [Fact]
         public void DeleteAPortWithItsSubtree()
         {
