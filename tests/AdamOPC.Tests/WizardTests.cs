@@ -96,6 +96,7 @@ namespace AdamOPC.Tests
                     UI.Find<NumericUpDown>(page, "numUpDownAddr").Value = 100;
                     UI.Click(page, "btnAddr");
                     UI.Find<ListView>(page, "listViewInfo").Items[3].Checked = true;
+                    UI.Find<ListView>(page, "listViewInfo").Items[5].Selected = true;
                     UI.Find<ComboBox>(page, "cbxConv").SelectedIndex = 1;
                     UI.Click(page, "btnConfChecked");
                     UI.Click(w, "btnFinish");
@@ -109,7 +110,7 @@ namespace AdamOPC.Tests
                 DataSetOPC.DataItemsRow[] analog = ds.DataItems.Cast<DataSetOPC.DataItemsRow>().Where(i => i.ParentID == folders[0].ID).ToArray();
                 Assert.Equal("AI_0:4x100 AI_1:4x101 AI_2:4x102 AI_3:4x103 AI_4:4x104 AI_5:4x105 AI_6:4x106 AI_7:4x107",
                     Items(analog));
-                Assert.Equal(new[] { "AI_3:1" }, analog.Where(i => i.UseConversion).Select(i => i.Name + ":" + i.Conversion));
+                Assert.Equal(new[] { "AI_3:1", "AI_5:1" }, analog.Where(i => i.UseConversion).Select(i => i.Name + ":" + i.Conversion));
                 DataSetOPC.DataItemsRow[] digital = ds.DataItems.Cast<DataSetOPC.DataItemsRow>().Where(i => i.ParentID == folders[1].ID).ToArray();
                 Assert.Equal(string.Join(" ", Enumerable.Range(0, 16).Select(j => "DI_" + j + ":0x" + (17 + j))), Items(digital));
                 Assert.Equal(new[] { "AnalogIn", "S1_P_5051" }, UI.Select(main, "Address Space", "COM1", "ADAM_5000").Nodes.Cast<TreeNode>().Select(n => n.Text));

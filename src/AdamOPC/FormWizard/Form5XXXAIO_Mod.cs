@@ -236,7 +236,7 @@ namespace AdamOPC.FormWizard
 
             for (Int32 i = 0; i < listViewInfo.Items.Count; i++)
             {
-                if (listViewInfo.Items[i].Checked == true)
+                if (listViewInfo.Items[i].Checked == true || listViewInfo.Items[i].Selected == true)
                 {
                     m_WD.m_Slot_IdxConv[m_iIdx][i] = cbxConv.SelectedIndex;
                     listViewInfo.Items[i].SubItems[4].Text = cbxConv.Text;
