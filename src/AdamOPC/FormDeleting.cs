@@ -15,6 +15,7 @@ namespace AdamOPC
         
         CompMDB         m_compMDB;
         int             m_cntDel;
+        int             m_cntDeleted;
 
 
         public FormDeleting(ref CompMDB i_compMDB ,ref TreeView   i_treeView,ref ToolStripStatusLabel i_StatusLabelInfo, ref ListView   i_listView)
@@ -326,7 +327,10 @@ namespace AdamOPC
                 MessageBox.Show(sErr, sTitle, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             else
+            {
+                m_cntDeleted++;
                 pgBar.Invoke(new EventHandler(pgBar_ThreadUpdate));               
+            }
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
@@ -365,7 +369,7 @@ namespace AdamOPC
                 treeView.EndUpdate();
                 pgBar.Invoke(new EventHandler(pgBarFinish_ThreadUpdate));
 
-                sErr = m_cntDel.ToString() + " items have successfully deleted!";
+                sErr = m_cntDeleted.ToString() + " items have successfully deleted!";
                 sTitle = "Delete Information";
                 MessageBox.Show(sErr, sTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
